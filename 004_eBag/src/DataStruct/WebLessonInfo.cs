@@ -1,0 +1,12 @@
+namespace eBag.DataStruct
+{
+    /// <summary>
+    /// Fields default to 0 and null until assigned.
+    /// </summary>
+    internal class WebLessonInfo
+    {
+        public int type;
+        public string teacherIP;
+        public int heartPort;
+    }
+}

@@ -1,0 +1,8 @@
+namespace eBag.Helper
+{
+    class LinkAssistantStrcut
+    {
+        public string action { get; set; }
+        public object value { get; set; }
+    }
+}

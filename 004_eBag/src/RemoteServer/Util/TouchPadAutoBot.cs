@@ -1,0 +1,10 @@
+namespace eBag.RemoteServer.Util
+{
+    /// <summary>
+    /// Declares no members and holds no state or behaviour.
+    /// </summary>
+    class TouchPadAutoBot
+    {
+        
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+
+namespace eBag.RemoteServer.Util
+{
+    /// <summary>
+    /// Declarations from user32.dll. Every DC from GetWindowDC must be returned through ReleaseDC
+    /// with the same window handle.
+    /// </summary>
+    class User32
+    {
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetDesktopWindow();
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetWindowDC(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetWindowRect(IntPtr hWnd, ref DevExpress.Xpf.Core.NativeMethods.RECT rect);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr ReleaseDC(IntPtr hWnd, IntPtr hDC);
+    }
+}

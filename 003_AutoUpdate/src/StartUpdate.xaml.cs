@@ -120,6 +120,7 @@ namespace AutoUpdate
                     {
                         AppEn.Log("远程文件不存在.");
                         this.Dispatcher.Invoke(new ShowUpdateFail(DoShowSyncUpdateFailView));
+                        return;
                     }
 
                     var httpRes = System.Net.WebRequest.Create(url).GetResponse() as HttpWebResponse;

@@ -320,10 +320,10 @@ namespace Eden.Share.Extensions
                             else
                                 output.Append(ToValue(propertyInfo.GetValue(o, null)));
                         }
-                        else if (typeof(IEnumerable<>).IsAssignableFrom(type))
+                        else if (typeof(IEnumerable).IsAssignableFrom(type))
                         {
                             //just leave the enumerables alone
-                            output.Append(ToValue(propertyInfo.GetValue(o, null)));
+                            output.Append(ToValue(fieldInfo != null ? fieldInfo.GetValue(o) : propertyInfo.GetValue(o, null)));
                         }
                         else
                         {

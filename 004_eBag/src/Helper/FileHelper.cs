@@ -45,7 +45,7 @@ namespace eBag.Helper
                 var files = directory.GetFiles().Where(p => Path.GetFileNameWithoutExtension(p.Name).Contains(DateTime.Today.ToString("yyyy-MM-dd")));
                 foreach (FileInfo file in files)
                 {
-                    if (!file.Extension.Equals("zip"))
+                    if (!file.Extension.Equals(".zip"))
                     {
                         if (File.Exists(Path.Combine(Configuration.LogPath, "copy" + file.Name)))
                         {

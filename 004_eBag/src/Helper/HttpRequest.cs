@@ -132,7 +132,7 @@ namespace eBag.Helper
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
                     AppEn.Log("StatusCode =" + response.StatusCode.ToString());
-                    return "";
+                    return null;
                 }
                 var stream = response.GetResponseStream();
                 using (StreamReader objReader = new StreamReader(stream, System.Text.Encoding.UTF8))

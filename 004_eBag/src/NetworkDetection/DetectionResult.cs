@@ -156,7 +156,7 @@ namespace eBag.NetworkDetection
                         httpConnectImg2.Source = (ImageSource)FindResource("NetworkDetectionFail");
                     }
                     break;
-                case "163":
+                case "wy":
                     if (!isNormal)
                     {
                         httpConnectImg3.Source = (ImageSource)FindResource("NetworkDetectionFail");

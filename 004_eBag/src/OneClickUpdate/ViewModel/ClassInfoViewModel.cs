@@ -55,7 +55,7 @@ namespace eBag.OneClickUpdate.ViewModel
                     ComboBoxClassListPlaceholderVisible = Visibility.Collapsed;
                     selectedClassInfo = value;
 
-                    OnPropertyChanged("selectedClassInfo");
+                    OnPropertyChanged("SelectedClassInfo");
                 }
             }
         }

@@ -1,0 +1,9 @@
+using System.Windows.Input;
+
+namespace eBag.Extensions.ViewModelBase
+{
+    public interface IDelegateCommand : ICommand
+    {
+        void RaiseCanExecuteChanged();
+    }
+}

@@ -10,6 +10,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using UserControl = System.Windows.Controls.UserControl;
+using Window = System.Windows.Window;
 
 namespace eBag.Forms
 {

@@ -3,3 +3,4 @@
 namespace eBagShare.CefBrowser { }
 namespace eBag.Common.Enums { }
 namespace Eden.Http { }
+namespace eBag.Services { }

@@ -44,8 +44,8 @@ namespace eBag.Forms
             {
                 // Shows busy progress right away; the background work resets it to a determinate
                 // bar when it finishes.
-                uploadProgress.IsIndeterminate = true;
                 SetProcessVisiable(true);
+                uploadProgress.IsIndeterminate = true;
                 UploadTodayLog();
             }
 

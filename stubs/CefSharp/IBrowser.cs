@@ -1,0 +1,11 @@
+// Stand-in for CefSharp (the Chromium browser engine for .NET), which no package serves here:
+// the names eBag uses, with no browser behind them.
+namespace CefSharp
+{
+    /// <summary>
+    /// A browser instance of a control
+    /// </summary>
+    public interface IBrowser
+    {
+    }
+}

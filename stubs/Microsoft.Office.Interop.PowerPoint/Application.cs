@@ -1,0 +1,16 @@
+// Stand-in for the PowerPoint interop assembly (Microsoft.Office.Interop.PowerPoint), which no
+// package serves here: the members eBag calls, as plain interfaces. PowerPoint itself is not
+// behind them, so casting PowerPoint's COM object to Application fails and eBag's caller
+// reports that the file cannot be opened.
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    /// <summary>
+    /// The PowerPoint program
+    /// </summary>
+    public interface Application
+    {
+        Presentations Presentations { get; }
+
+        SlideShowWindows SlideShowWindows { get; }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the PowerPoint interop assembly (Microsoft.Office.Interop.PowerPoint), which no
+// package serves here: the members eBag calls, as plain interfaces. PowerPoint itself is not
+// behind them, so casting PowerPoint's COM object to Application fails and eBag's caller
+// reports that the file cannot be opened.
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    /// <summary>
+    /// The view of a running slide show
+    /// </summary>
+    public interface SlideShowView
+    {
+        Slide Slide { get; }
+
+        void Next();
+
+        void Previous();
+
+        void GotoSlide(int Index, MsoTriState ResetSlide);
+    }
+}

@@ -143,7 +143,7 @@ namespace eBag.Extensions
 		/// ratios such as 1366x768 use 1920x1080. Example: on 1366x768, an 800x600 element gives
 		/// thresholds 569.2 and 426.7. The height branch wins, so radio = 426.7/600 ≈ 0.71.
 		/// </summary>
-		public static double GetScalingRadio(FrameworkElement element)
+		public static double GetScalingRadio(this FrameworkElement element)
 		{
 			double originWidth = element.Width;
 			double originHeight = element.Height;

@@ -384,7 +384,8 @@ namespace eBag.LineStreaming
 			AliRtcDllImport.SetSubscribeChangedNotifyCallBack(AliRtcDllImport.SubscribeChangedNotifyCB);
 			AliRtcDllImport.RemoteTrackAvailableNotifyCB = OnRemoteTrackAvailableNotify;
 			AliRtcDllImport.SetRemoteTrackAvailableNotifyCallBack(AliRtcDllImport.RemoteTrackAvailableNotifyCB);
-			AliRtcDllImport.SetByeCallBack(OnBye);
+			AliRtcDllImport.ByeCB = OnBye;
+			AliRtcDllImport.SetByeCallBack(AliRtcDllImport.ByeCB);
 			AliRtcDllImport.OccurErrorCB = OnOccurError;
 			AliRtcDllImport.SetOccurErrorCallBack(AliRtcDllImport.OccurErrorCB);
 		}

@@ -2,7 +2,6 @@ using CefSharp;
 using eBag.Dialog;
 using eBag.Forms;
 using eBag.LineStreaming.ViewModel;
-using eBag.Services.QuestionnaireService;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -191,7 +191,7 @@ namespace eBag.OpenDocument
             try
             {
                 Process process = Process.Start(new ProcessStartInfo { FileName = path, Verb = "Open", CreateNoWindow = true });
-                if (process != null && process.Start())
+                if (process != null)
                 {
                     SetForegroundWindow(process.MainWindowHandle);
                 }

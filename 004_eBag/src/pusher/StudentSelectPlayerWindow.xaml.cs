@@ -17,6 +17,11 @@ namespace eBag.pusher
             DataContext = StudentPlayerViewModel.GetInstance();
         }
 
+        private void FastSearch_Click(object sender, RoutedEventArgs e)
+        {
+            StudentPlayerViewModel.GetInstance().Search();
+        }
+
         private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var lb = sender as ListBox;

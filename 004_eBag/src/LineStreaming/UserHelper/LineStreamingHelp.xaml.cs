@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using eBag.Dialog;
 using eBag.Extensions;
-using eBag.Interaction;
 
 namespace eBag.LineStreaming.UserHelper
 {

@@ -1,6 +1,5 @@
 using eBag.Extensions.ViewModelBase;
 using eBag.Forms;
-using eBag.Foundation;
 using eBag.Helper;
 using eBag.LineStreaming.ViewModel;
 using eBag.Sockets;

@@ -115,6 +115,7 @@ namespace eBag.LineStreaming.ViewModel
             set
             {
                 _selectedClassIndex = value;
+                OnPropertyChanged(nameof(SelectedClassIndex));
                 OnPropertyChanged(nameof(Students));
             }
         }

@@ -67,6 +67,7 @@ namespace ralsaTor
             _graphics = Graphics.FromImage(_screen);
             _graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
 
+            Closing += MainWindow_Closing;
             Closed += MainWindow_Closed;
 
             // One-second ticks drive the countdown on the button text.
@@ -139,12 +140,17 @@ namespace ralsaTor
             }
         }
 
-        /// <param name="urlList">rtmp推流socket服务器通讯地址：URL,roomId,courseId,classId</param>
+        /// <param name="urlList">rtmp推流地址：本机nginx的地址和/或直播推流地址（eBag的start_info）</param>
         public MainWindow(List<string> urlList, int type, double scale):this()
         {
             DataContext = EBagPublisherViewModel.getInstance();
             EBagPublisherViewModel.getInstance().InitStart(this, urlList, type, scale);
         }
+        private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = IsShowClosingDialog && ShowMyMessageBox("确定要结束直播吗？", "提示", MessageBoxButton.YesNo) != MessageBoxResult.Yes;
+        }
+
         private void MainWindow_Closed(object sender, EventArgs e)
         {
             // Tells the companion app over the message channel that the stream window closed,

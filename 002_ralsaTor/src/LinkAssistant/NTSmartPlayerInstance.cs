@@ -366,8 +366,8 @@ namespace ralsaTor.LinkAssistant
 
         /// <summary>
         /// Stopping the pull, stopping play and closing run once, in that order, from both Dispose
-        /// and the finalizer. The handle is zeroed afterwards so the zero-handle guards return
-        /// early.
+        /// and the finalizer, then the last copied frame is freed. The handle is zeroed afterwards
+        /// so the zero-handle guards return early.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -376,6 +376,11 @@ namespace ralsaTor.LinkAssistant
                 NTSmartPlayerSDK.NT_SP_StopPullStream(this._player);
                 NTSmartPlayerSDK.NT_SP_StopPlay(this._player);
                 NTSmartPlayerSDK.NT_SP_Close(this._player);
+                if (frameCache.plane0_ != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(frameCache.plane0_);
+                    frameCache.plane0_ = IntPtr.Zero;
+                }
 
                 this._player = IntPtr.Zero;
                 this._controlPtr = IntPtr.Zero;

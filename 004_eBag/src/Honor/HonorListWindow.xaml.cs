@@ -39,7 +39,6 @@ namespace eBag.Honor
         {
             // UpdateView repeats these steps, so keep the two in step. Totals are computed before
             // the rows because each row uses its total as the bar maximum.
-            this.AutoResizeAndCenter();
             InitData();
             UpdateBtnImage(false);
             // Each element stays a JSON token and is parsed again through ToString in every pass.

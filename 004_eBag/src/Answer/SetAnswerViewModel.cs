@@ -187,18 +187,18 @@ namespace eBag.Answer
 				// button, e.g. going from 2 to 1 disables SubCmd and re-enables AddCmd.
 				SubCmd.RaiseCanExecuteChanged();
 				AddCmd.RaiseCanExecuteChanged();
-			}, () => 1 < AnswerCount, enableOnWillExecute: false)).Value;
+			}, () => 1 < AnswerCount)).Value;
 			AddCmd = new Lazy<RelayCommand>(() => new RelayCommand(delegate
 			{
 				AnswerCount++;
 				SubCmd.RaiseCanExecuteChanged();
 				AddCmd.RaiseCanExecuteChanged();
-			}, () => AnswerCount < 9, enableOnWillExecute: false)).Value;
-			AcceptCmd = new Lazy<RelayCommand>(() => new RelayCommand(StartQuickAnswer, enableOnWillExecute: false)).Value;
+			}, () => AnswerCount < 9)).Value;
+			AcceptCmd = new Lazy<RelayCommand>(() => new RelayCommand(StartQuickAnswer)).Value;
 			CancelCmd = new Lazy<RelayCommand>(() => new RelayCommand(delegate
 			{
 				MainWindow.GetInstance().GetWindowInstanceWithoutCreate<SetAnswerWindow>()?.Close();
-			}, enableOnWillExecute: false)).Value;
+			})).Value;
 			PraiseCmd = new Lazy<RelayCommand>(() => new RelayCommand(async delegate
 			{
 				IEnumerable<string> enumerable = from s in _students
@@ -215,12 +215,12 @@ namespace eBag.Answer
 				{
 					students.IsSelected = false;
 				}
-			}, enableOnWillExecute: false)).Value;
+			})).Value;
 			CloseCmd = new Lazy<RelayCommand>(() => new RelayCommand(delegate
 			{
 				MainWindow.GetInstance().GetWindowInstanceWithoutCreate<AnswerWindow>()?.Close();
 				Cleanup();
-			}, enableOnWillExecute: false)).Value;
+			})).Value;
 			LineStreamCmd = new Lazy<RelayCommand<string>>(() => new RelayCommand<string>(delegate(string userId)
 			{
 				// First() throws if the userId is not in the list.
@@ -243,7 +243,7 @@ namespace eBag.Answer
 				{
 					answerStudentInfo.IsSelected = !answerStudentInfo.IsSelected;
 				}
-			}, enableOnWillExecute: false)).Value;
+			})).Value;
 		}
 
 		private void AnswerWindow_OnMessage(object sender, MessageEventArgs e)

@@ -8,7 +8,6 @@ using System.Windows.Media;
 
 using eBag.Dialog;
 using eBag.DataStruct;
-using eBag.Office;
 using eBag.Sockets;
 using eBag.Helper;
 

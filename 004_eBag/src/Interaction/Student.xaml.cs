@@ -1,7 +1,6 @@
 using eBag.Dialog;
 using eBag.Forms;
 using eBag.Helper;
-using eBag.Office;
 using eBag.Sockets;
 using System;
 using System.Windows.Controls;

@@ -54,6 +54,7 @@ using Color = System.Drawing.Color;
 using Cursors = System.Windows.Input.Cursors;
 using Form = System.Windows.Forms.Form;
 using Path = System.IO.Path;
+using StudentInfo = eBag.DataStruct.StudentInfo;
 
 namespace eBag.Forms
 {
@@ -1166,7 +1167,7 @@ namespace eBag.Forms
             // Any open answer windows are closed before a new set-answer window opens, and the
             // pick-a-student window is closed after it. Only one activity is on screen at a time.
             GetWindowInstanceWithoutCreate<SetAnswerWindow>()?.Close();
-            GetWindowInstanceWithoutCreate<AnswerWindow>()?.Close();
+            GetWindowInstanceWithoutCreate<Answer.AnswerWindow>()?.Close();
             var setAnswerWindow = GetWindowInstance<SetAnswerWindow>();
             setAnswerWindow.Show();
             setAnswerWindow.Activate();
@@ -1801,14 +1802,22 @@ namespace eBag.Forms
         private void ShowDrawDesktop()
         {
             // Other topmost windows are lowered while the drawing layer is up, so they cannot
-            // cover it. Any visibility change of the draw window raises them again.
+            // cover it. Hiding the draw window raises them again.
             SetOthersTopMostWhileShowingDraw(false);
             HideExtendToolGrid();
             var drawWindow = GetWindowInstance<DrawWindow>();
             drawWindow.Show();
-            // This handler is added on every show, so repeated opens run
-            // SetOthersTopMostWhileShowingDraw more than once per change.
-            drawWindow.IsVisibleChanged += ((o, e) => { SetOthersTopMostWhileShowingDraw(true); });
+            // Attached once per window, however often it is shown.
+            drawWindow.IsVisibleChanged -= DrawWindow_IsVisibleChanged;
+            drawWindow.IsVisibleChanged += DrawWindow_IsVisibleChanged;
+        }
+
+        private void DrawWindow_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (!(bool)e.NewValue)
+            {
+                SetOthersTopMostWhileShowingDraw(true);
+            }
         }
 
         /// <summary>
@@ -2713,8 +2722,10 @@ namespace eBag.Forms
         #endregion
         private void StartSync(List<ProjectScreenStudentInfo> oneStrList)
         {
-            List<string> listCode = oneStrList.Select(o => o.UserId).Distinct().ToList().ConvertAll(o => o.ToString());
-            List<string> listName = oneStrList.Select(o => o.Name).Distinct().ToList().ConvertAll(o => o.ToString());
+            // One entry a student, so that ids and names stay in line
+            var students = oneStrList.GroupBy(o => o.UserId).Select(g => g.First()).ToList();
+            List<string> listCode = students.Select(o => o.UserId).ToList().ConvertAll(o => o.ToString());
+            List<string> listName = students.Select(o => o.Name).ToList().ConvertAll(o => o.ToString());
             MessageHelper.GetInstance().SendMessage(JsonHelper.GetLinkAssistantStrcutJson("start_info", JsonHelper.GetStartLinkInfo(listCode, LinkType.RevCastscreen, listName, 1)));
         }
 
@@ -2810,7 +2821,7 @@ namespace eBag.Forms
                 }
 
                 GetWindowInstanceWithoutCreate<SetAnswerWindow>()?.Close();
-                GetWindowInstanceWithoutCreate<AnswerWindow>()?.Close();
+                GetWindowInstanceWithoutCreate<Answer.AnswerWindow>()?.Close();
             }));
         }
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using eBag.BlackBoard.Common;
 using eBag.BlackBoard.DragHelper;
 using eBag.BlackBoard.ViewModel;
 

@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using eBag.BlackBoard.DragHelper;
 using eBag.BlackBoard.Toolbox;
 using eBag.Extensions;
@@ -403,8 +404,6 @@ namespace eBag.BlackBoard
             // emptied. The reassignment that follows keeps the two consistent.
             inkCanvas.Strokes.Clear();
             _myStrokes[_pageNum - 1] = inkCanvas.Strokes;
-            // Every Grid child is removed from the canvas, including those on other pages, but
-            // _canvasPage still keeps the entries for them.
             ClearToolsBackground();
             //设置模板背景为透明色
             SetTemplateBackgroundBrush(new SolidColorBrush(Colors.Transparent));
@@ -793,23 +792,23 @@ namespace eBag.BlackBoard
         #region 工具条辅助方法
 
         /// <summary>
-        /// 移除背板上的工具
+        /// 移除背板上当前页的工具
         /// </summary>
         private void ClearToolsBackground()
         {
             // The grids are collected first and removed afterwards, because removing children
-            // while enumerating the collection would throw.
+            // while enumerating the collection would throw. Grids of other pages stay.
             List<Grid> grids = new List<Grid>();
             foreach (var child in toolsBackground.Children)
             {
-                if (child is Grid control)
+                if (child is Grid control && (!_canvasPage.ContainsKey(control) || _canvasPage[control] == _pageNum))
                 {
                     grids.Add(control);
                 }
             }
             foreach (Grid grid in grids)
             {
-                toolsBackground.Children.Remove(grid);
+                DeleteGrid(grid);
             }
         }
 
@@ -1172,12 +1171,24 @@ namespace eBag.BlackBoard
         internal void CleanTemplateWhileDeleting(ImageBrush imgbrush)
         {
             //如果当前背板模板背景为此模板背景时通过修改背景清空
-            if (toolsBackground.Background == imgbrush)
+            // The tile's picture is decoded anew in each templates window, so the pictures are
+            // compared by their pixels.
+            if (toolsBackground.Background is ImageBrush current && current.ImageSource is BitmapSource shown
+                && imgbrush.ImageSource is BitmapSource deleted && GetPixels(shown).SequenceEqual(GetPixels(deleted)))
             {
                 toolsBackground.BeginInit();
                 toolsBackground.Background = new SolidColorBrush(Colors.Transparent);
                 toolsBackground.EndInit();
             }
+        }
+
+        private static byte[] GetPixels(BitmapSource bitmap)
+        {
+            var converted = new FormatConvertedBitmap(bitmap, PixelFormats.Bgra32, null, 0);
+            int stride = converted.PixelWidth * 4;
+            var pixels = new byte[stride * converted.PixelHeight];
+            converted.CopyPixels(pixels, stride, 0);
+            return pixels;
         }
 
         #endregion 画布背板操作

@@ -326,6 +326,9 @@ namespace eBag.BlackBoard
 
                     LoadTemplates();
                     var grids = _blackboard.GetTemplateData();
+                    // SaveGrids keeps an existing layout, so the old one of an overwritten slot
+                    // goes first.
+                    File.Delete(path + ".dat");
                     TemplatesFile.SaveGrids(path + ".dat", grids);
                 }
                 catch (Exception error)

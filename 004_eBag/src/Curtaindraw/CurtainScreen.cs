@@ -169,6 +169,7 @@ namespace eBag.Curtaindraw
                 if (Control.MousePosition.X - Left <=200 || Control.MousePosition.Y - Top <= 200) return;
                 this.Width = System.Windows.Forms.Control.MousePosition.X - Left;
                 this.Height = System.Windows.Forms.Control.MousePosition.Y - Top;
+                return;
             }
             //横向
             if (direction == MouseDirection.Herizontal)

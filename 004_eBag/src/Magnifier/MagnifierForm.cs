@@ -28,6 +28,12 @@ namespace eBag.Magnifier
             Init();
         }
 
+        /// <param name="lightType">1 a lit rectangle (聚光灯), 2 the round lens</param>
+        public MagnifierForm(int lightType) : this()
+        {
+            _lightType = lightType;
+        }
+
         //------------------------------------------------------
         //
         // Properties

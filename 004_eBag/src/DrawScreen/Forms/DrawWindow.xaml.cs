@@ -72,7 +72,7 @@ namespace eBag.DrawScreen.Forms
 
             // The starting pen width depends on the streaming state: 2 while streaming runs, 4
             // when it is disabled. The width button shown pressed is set to match.
-            if (StudentDataViewModel.StreamingState == eBagShare.Enums.StreamingStates.Disabled)
+            if (StudentDataViewModel.StreamingState == StramingState.Unlink)
             {
                 SetPress(btnPenWidth1, btnPenWidth2, btnPenWidth3, btnPenWidth0);
                 _penWidth = 4;
@@ -479,10 +479,10 @@ namespace eBag.DrawScreen.Forms
                     LineToolImage.Source = (DrawingImage)FindResource("ArrowLine");
                     break;
                 case InputState.Rectangle:
-                    LineToolImage.Source = (DrawingImage)FindResource("RoundRectangle");
+                    LineToolImage.Source = (DrawingImage)FindResource("RectangleSharp");
                     break;
                 case InputState.RoundedRectangle:
-                    LineToolImage.Source = (DrawingImage)FindResource("RectangleSharp");
+                    LineToolImage.Source = (DrawingImage)FindResource("RoundRectangle");
                     break;
                 case InputState.Square:
                     LineToolImage.Source = (DrawingImage)FindResource("SquareSharp");

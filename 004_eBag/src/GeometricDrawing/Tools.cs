@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using static eBag.GeometricDrawing.HWLib;
 
 namespace eBag.GeometricDrawing
 {
@@ -766,7 +765,7 @@ namespace eBag.GeometricDrawing
         /// <summary>
         /// Returns the angle in degrees at o between the rays to s and e, in [0, 180]. It is made
         /// negative when e lies above o on screen. When the two rays are identical or opposite, it
-        /// returns 0 or π instead; π is in radians, not 180.
+        /// returns 0 or 180.
         /// </summary>
         private double getAngle(PointF o, PointF s, PointF e)
         {
@@ -783,7 +782,7 @@ namespace eBag.GeometricDrawing
             cosfi /= Math.Sqrt(norm);
 
             if (cosfi >= 1.0) return 0;
-            if (cosfi <= -1.0) return Math.PI;
+            if (cosfi <= -1.0) return 180;
 
             fi = Math.Acos(cosfi);
             double r_res;

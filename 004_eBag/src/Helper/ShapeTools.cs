@@ -3,7 +3,7 @@ using eBagShare;
 
 namespace eBag.Helper
 {
-    class ShapeTools
+    static class ShapeTools
     {
         /// <summary>
         /// 获得需要显示的图片或控件在主屏幕Canvas上显示的中心坐标
@@ -24,7 +24,7 @@ namespace eBag.Helper
         }
 
         //缩小或扩大图片
-        public static Bitmap shrinkTo(Image pic, Size S, bool cutting)
+        public static Bitmap shrinkTo(this Image pic, Size S, bool cutting)
         {
             // The target size is first multiplied by PrimaryScreen.Scale. The output bitmap keeps
             // that full size, stays transparent, and has the picture centered in it.

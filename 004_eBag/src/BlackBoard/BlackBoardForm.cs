@@ -554,7 +554,7 @@ namespace eBag.BlackBoard
                             }
                             else
                             {
-                                Mark markCheck = canvas.GetMark(e.X, e.Y, 0);
+                                Mark markCheck = canvas.GetMark(e.X, e.Y, _pageIndex);
                                 if (null != markCheck)
                                 {
                                     picCanvan.Cursor = markCheck.Cursor;

@@ -1,21 +1,11 @@
-using System.Collections;
+using System.Collections.ObjectModel;
 
 namespace eBag.DrawScreen
 {
     /// <summary>
     /// The shapes of a drawing, in painting order.
     /// </summary>
-    public class DrawCollection : CollectionBase
+    public class DrawCollection : Collection<DShape>
     {
-        public DShape this[int shapeIndex]
-        {
-            get { return (DShape)List[shapeIndex]; }
-            set { List[shapeIndex] = value; }
-        }
-
-        public void Add(DShape shape)
-        {
-            List.Add(shape);
-        }
     }
 }

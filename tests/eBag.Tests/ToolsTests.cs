@@ -12,8 +12,11 @@ using Xunit;
 namespace eBag.Tests
 {
     /// <summary>
-    /// Tool screens (WinForms, under Xvfb): capture question, curtain, spotlight, shape list
+    /// Tool screens (WinForms, under Xvfb): capture question, curtain, spotlight, shape list. Run
+    /// alone: Mono's WinForms has crashed the test host while another class started a process.
     /// </summary>
+    [CollectionDefinition(nameof(ToolsTests), DisableParallelization = true)]
+    [Collection(nameof(ToolsTests))]
     public class ToolsTests
     {
         private class Capture : CaturePictureForm

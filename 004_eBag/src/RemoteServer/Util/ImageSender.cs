@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
     /// <summary>
     /// 截图

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
     /// <summary>
     /// 传输画面

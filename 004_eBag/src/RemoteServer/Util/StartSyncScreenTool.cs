@@ -2,9 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using eBag.Logging;
 
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
     /// <summary>
     /// Process-wide singleton that starts and stops the local nginx server and the
@@ -79,7 +78,7 @@ namespace eBag.RemoteServer.Util
         /// </summary>
         /// <param name="ip"></param>
         /// <param name="mode"></param>
-        public void StartRtspServer(string ip, string mode)
+        public void StartRtspServer(string ip, string mode = "")
         {
             // Passed to the assistant as one "ip:mode" argument.
             String parameter = ip + ":" + mode;

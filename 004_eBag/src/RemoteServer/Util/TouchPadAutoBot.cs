@@ -1,4 +1,4 @@
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
     /// <summary>
     /// Declares no members and holds no state or behaviour.

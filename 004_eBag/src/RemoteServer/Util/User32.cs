@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 
-namespace eBag.RemoteServer.Util
+namespace eBag.RemoteServerWpf.Util
 {
     /// <summary>
     /// Declarations from user32.dll. Every DC from GetWindowDC must be returned through ReleaseDC
@@ -17,7 +17,7 @@ namespace eBag.RemoteServer.Util
         public static extern IntPtr GetWindowDC(IntPtr hWnd);
 
         [DllImport("user32.dll")]
-        public static extern IntPtr GetWindowRect(IntPtr hWnd, ref DevExpress.Xpf.Core.NativeMethods.RECT rect);
+        public static extern IntPtr GetWindowRect(IntPtr hWnd, ref Eden.Share.Win32.RECT rect);
 
         [DllImport("user32.dll")]
         public static extern IntPtr ReleaseDC(IntPtr hWnd, IntPtr hDC);

@@ -10,7 +10,7 @@ namespace eBag.RemoteServerWpf.DevicesDiscover
 {
     class UdpDiscover:IDisposable
     {
-        private const string DestIP="255.255.255.255";
+        internal static string DestIP="255.255.255.255";
         private const int SendPort = 52352;
         RemoteServerViewModel _viewModel;
         private string _rtspUrl;

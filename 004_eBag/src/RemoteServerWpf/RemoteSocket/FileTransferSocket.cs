@@ -92,6 +92,7 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                         string fileReceivedPath = ReceiveFileInfo2FilePath(_receiveFiles[_receivingFileId]);
                         if (CheckMD5(fileReceivedPath, _receiveFiles[_receivingFileId].MD5))
                         {
+                            _retryCount = 0;
                             byte[] sendBuffer = Encoding.UTF8.GetBytes("ReceiveOK_id:"+_receivingFileId+":" +fileReceivedPath+"\r\n");
                             clientSocket.Send(sendBuffer,SocketFlags.None);
                             _receiveFiles[_receivingFileId].isFileReceiveSuccessed = true;
@@ -122,6 +123,7 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                                 byte[] sendBuffer = Encoding.UTF8.GetBytes("ReceiveFailed_id:" + _receivingFileId + "\r\n");
                                 clientSocket.Send(sendBuffer, SocketFlags.None);
                                 _receivingFileId++;
+                                _retryCount = 0;
                             }
 
                             //但传输文件失败，也要重新赋值
@@ -249,6 +251,10 @@ namespace eBag.RemoteServerWpf.RemoteSocket
         {
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(eBagShare.Configuration.FileReceivedPath);
+            if (stringBuilder[stringBuilder.Length - 1] != '\\')
+            {
+                stringBuilder.Append("\\");
+            }
             stringBuilder.Append(fileInfo.fileDir.Substring(2).Replace('/', '\\'));
 
             if (stringBuilder[stringBuilder.Length-1]=='\\')

@@ -327,8 +327,7 @@ namespace eBag.ImageViewer
         
         /// <summary>
         /// The window is created lazily and reused. On close, the per-image lists and the current
-        /// page are reset so the next open starts empty. penColorList and MultiPath are not cleared
-        /// there.
+        /// page are reset so the next open starts empty. MultiPath is not cleared there.
         /// </summary>
         private void ShowWindow()
         {
@@ -347,6 +346,7 @@ namespace eBag.ImageViewer
                     myStrokes.Clear();
                     inkCanvasWidthInit.Clear();
                     rotateAngelList.Clear();
+                    penColorList.Clear();
                     _showingImage = null;
                     _currentPage = 0;
                     prePage = 0;
@@ -401,8 +401,16 @@ namespace eBag.ImageViewer
             foreach (var p in paths)
             {
                 // Remove then Add moves a path that is already open to the end instead of
-                // duplicating it. The slot loop below still adds one slot per path, so after a
-                // reopen the parallel lists can be longer than _imagePaths.
+                // duplicating it. Its old slots go too, as the slot loop below adds one per path.
+                var oldIndex = _imagePaths.IndexOf(p);
+                if (oldIndex >= 0)
+                {
+                    myStrokes.RemoveAt(oldIndex);
+                    inkCanvasHeightInit.RemoveAt(oldIndex);
+                    inkCanvasWidthInit.RemoveAt(oldIndex);
+                    rotateAngelList.RemoveAt(oldIndex);
+                    penColorList.RemoveAt(oldIndex);
+                }
                 _imagePaths.Remove(p);
                 _imagePaths.Add(p);
 

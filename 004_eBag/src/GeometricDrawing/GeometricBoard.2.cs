@@ -63,7 +63,7 @@ namespace eBag.GeometricDrawing
                         // UserData is dereferenced for every non-arrow shape except images, so
                         // each such shape needs a Tools instance or the whole save falls into the
                         // catch.
-                        Tools userData = shape.UserData;
+                        Tools userData = (Tools)shape.UserData;
                         if (shape.imageType == DrawType.Compasses)
                         {
                             // Compasses are sent as a bounding rectangle plus arc angles, not as

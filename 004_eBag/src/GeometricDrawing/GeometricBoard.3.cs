@@ -41,6 +41,7 @@ namespace eBag.GeometricDrawing
 			// 300 by 300 for the circle and 135 by 135 for the square.
 			Point mouseDown;
 			Point mouseUp;
+			this.buttonChangePrepare();
 			switch ((sender as UCListViewItem).Index)
 			{
 				// Items 0 and 1 add the same Line with the same box.
@@ -244,9 +245,6 @@ namespace eBag.GeometricDrawing
 					this.addCenterShape(this._imageType, mouseDown, mouseUp, 1);
 					break;
 			}
-			// Runs after the shape is added, whichever case matched. An index outside 0 to 24 adds
-			// nothing but still runs this.
-			this.buttonChangePrepare();
 		}
 
 		/// <summary>

@@ -18,7 +18,6 @@ using eBag.Helper;
 using eBag.UserControlHelper;
 using CefSharp.WinForms;
 using CefSharp;
-using static eBag.GeometricDrawing.PPTForm;
 using HZH_Controls.Forms;
 using HZH_Controls;
 using HZH_Controls.Controls;
@@ -358,9 +357,15 @@ namespace eBag.GeometricDrawing
         /// <param name="e"></param>
         private void btnUndo_Paint(object sender, PaintEventArgs e)
         {
-            // The icon is chosen on every paint: undo shows as available only while the canvas
-            // holds at least one shape.
-            if ( canvas.Shapes.Count > 0 ) {
+            // Undo shows as available only while the canvas holds at least one shape. The icon is
+            // set only when that changes: each read of a resource is a new bitmap, and setting it
+            // repaints the button, which would set it again without end.
+            bool canUndo = canvas.Shapes.Count > 0;
+            if (Equals(btnUndo.Tag, canUndo)) {
+                return;
+            }
+            btnUndo.Tag = canUndo;
+            if ( canUndo ) {
                 btnUndo.BackgroundImage = Properties.Resources.互动题板_撤销;
             } else {
                 btnUndo.BackgroundImage = Properties.Resources.互动画板_撤销不可用;
@@ -546,10 +551,10 @@ namespace eBag.GeometricDrawing
             
             // The reply is parsed in two passes. The envelope is read with F_subjects typed as
             // object, then that value is turned back into JSON text and read as a list of
-            // SubjectItem.
+            // SubjectItemInfo.
             var _extdata = JsonConvert.DeserializeAnonymousType(extData, new { F_code = 0, F_msg = string.Empty, F_subjects = new object() });
             AppEn.Log("InitSubjectItem :" + _extdata);
-            List<SubjectItem> et = JsonConvert.DeserializeObject<List<SubjectItem>>(_extdata.F_subjects.ToString());
+            List<SubjectItemInfo> et = JsonConvert.DeserializeObject<List<SubjectItemInfo>>(_extdata.F_subjects.ToString());
             this.ucListView2.DataSource = et;
             // Each call adds another subscription to SelectedItemEvent.
             this.ucListView2.SelectedItemEvent += new EventHandler(ucListView2_SelectedItemEvent);
@@ -601,11 +606,13 @@ namespace eBag.GeometricDrawing
                     break;
                 case 10:
                     SetSubjectPanelVisible("科学学科");
-                    this.btnSubjectTool.BackgroundImage = Properties.Resources.地理;
+                    this.btnSubjectTool.BackgroundImage = Properties.Resources.科学;
                     break;
                 case 11:
                     SetSubjectPanelVisible("综合学科");
-                    this.btnSubjectTool.BackgroundImage = Properties.Resources.科学;
+                    // No icon exists for 综合, so the name is shown instead.
+                    this.btnSubjectTool.BackgroundImage = null;
+                    this.btnSubjectTool.Text = "综合";
                     break;
                 case 14:
                     SetSubjectPanelVisible("美术学科");
@@ -616,9 +623,9 @@ namespace eBag.GeometricDrawing
                     this.btnSubjectTool.BackgroundImage = Properties.Resources.音乐;
                     break;
                 default:
-                    // Unlisted codes take their name from the item's SubjectItem and show it as
+                    // Unlisted codes take their name from the item's SubjectItemInfo and show it as
                     // text, with no icon.
-                    SubjectItem uss = usl.DataSource as SubjectItem;
+                    SubjectItemInfo uss = usl.DataSource as SubjectItemInfo;
                     SetSubjectPanelVisible(uss.F_subject_name);
                     this.btnSubjectTool.BackgroundImage = null;
                     this.btnSubjectTool.Text = uss.F_subject_name;
@@ -626,7 +633,6 @@ namespace eBag.GeometricDrawing
             }
         }
 
-        public delegate void MaterialDelegateMeth(String str);
         public void HttpGet(string url, string param)
         {
             try {

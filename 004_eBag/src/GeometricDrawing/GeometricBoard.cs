@@ -749,7 +749,7 @@ namespace eBag.GeometricDrawing
                 }
                 else if (_imageType == DrawType.Protractor)
                 {
-                    rulerUserCtrl._targetPoint = rulerUserCtrl._startPoint;
+                    protractorUserCtrl._targetPoint = protractorUserCtrl._startPoint;
                     protractorUserCtrl.Refresh();
                 }
                 pictureBox1.Refresh();

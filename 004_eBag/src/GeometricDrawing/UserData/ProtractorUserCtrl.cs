@@ -327,7 +327,7 @@ namespace eBag.GeometricDrawing.UserData
                 tempStartPoint = this.PointRotate(new Point((int)_rect.X, (int)(_rect.Y + _rect.Height)), e.Location, _rectRotation);
                 // drawLineMode is only updated while no button is held, so a drag keeps the mode
                 // it started in.
-                if (tempStartPoint.X > _rect.X && tempStartPoint.X < _rect.Right + 20 && tempStartPoint.Y > _rect.Bottom - 20 && tempStartPoint.Y < _rect.Bottom + 20)
+                if (tempStartPoint.X > _rect.X - 20 && tempStartPoint.X < _rect.Right + 20 && tempStartPoint.Y > _rect.Bottom - 20 && tempStartPoint.Y < _rect.Bottom + 20)
                 {
                     this.drawLineMode = true;
                     this.Cursor = Owner.penCursor;

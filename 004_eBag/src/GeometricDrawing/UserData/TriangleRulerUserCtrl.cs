@@ -16,7 +16,7 @@ namespace eBag.GeometricDrawing.UserData
         private RectangleF _dragRect;            //去绘制鼠标在控制矩形的不同位置
         private AnchorPoint _dragAnchor;         //绘制矩形在控制矩形的不同位置
         private PointF _rectPos;                 //矩形中心点位置
-        private RectangleF _rect;                //矩形
+        protected RectangleF _rect;              //矩形
         public int mathLine;                     //直线长度
         private float _rectRotation;             //旋转角度
         private float _dragRot;                  //控制矩形的旋转

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using eBag.GeometricDrawing;
+using eBag.GeometricDrawing.Marks;
+using eBag.GeometricDrawing.Shapes;
+using eBag.GeometricDrawing.UserData;
+using Xunit;
+
+namespace eBag.Tests
+{
+    public class GeometricDrawingTests
+    {
+        private class Painter : IUserData
+        {
+            public bool Selected { get; set; }
+            public double Angle { get; set; }
+            public string WebPath { get; set; }
+            public Rectangle DrawnRect;
+            public float DrawnRotation;
+
+            public void Draw(Graphics cavan, Rectangle rect, DrawType imageType, Point sPoint, Point ePoint, float startAngle = 0, float sweepAngle = 0)
+            {
+                DrawnRect = rect;
+                DrawnRotation = (float)(Math.Atan2(cavan.Transform.Elements[1], cavan.Transform.Elements[0]) * 180 / Math.PI);
+            }
+        }
+
+        private static Shape box(int x, int y, int w, int h, int page = 0)
+        {
+            return new BoxWithoutOneAngle { Rectangle = new Rectangle(x, y, w, h), UserData = new Painter(), imageType = DrawType.Line, indexPage = page };
+        }
+
+        [Fact]
+        public void Canvas_PicksTheTopmostShapeOfThePage_AndHandlesOnlyOfSelectedShapes()
+        {
+            Canvas canvas = new Canvas();
+            Shape under = box(100, 100, 100, 50), over = box(150, 120, 100, 50), line = box(400, 300, 100, 0), other = box(100, 100, 100, 50, 1);
+            canvas.Shapes.AddRange(new List<Shape> { under, over, line, other });
+
+            Assert.Same(over, canvas.GetShape(160, 130, 0));
+            Assert.Same(under, canvas.GetShape(110, 110, 0));
+            Assert.Same(line, canvas.GetShape(450, 303, 0));
+            Assert.Same(other, canvas.GetShape(110, 110, 1));
+            Assert.Null(canvas.GetShape(300, 250, 0));
+
+            Assert.Null(canvas.GetMark(100, 100, 0));
+            under.Selected = true;
+            Assert.NotNull(canvas.GetMark(100, 100, 0));
+            Assert.Null(canvas.CheckRemoveShape(100, 100, 0));
+            Assert.Same(under, canvas.CheckRemoveShape(216, 84, 0));
+            canvas.ClearSelection();
+            Assert.Null(canvas.CheckRemoveShape(216, 84, 0));
+
+            Assert.Equal(3, canvas.getPageShapesCount(0));
+            canvas.clearPageShapes(0);
+            Assert.Equal(new List<Shape> { other }, canvas.Shapes);
+        }
+
+        [Fact]
+        public void Mark_ResizesFromTheOppositeCorner_KeepsCirclesRound_AndFlipsTheDragAcrossIt()
+        {
+            Shape line = box(100, 100, 100, 50);
+            line._start = new Point(100, 100);
+            line._end = new Point(200, 150);
+            Mark mark = new Mark(line, ContentAlignment.BottomRight);
+
+            mark.MoveTo(new Point(250, 200));
+            Assert.Equal(new Rectangle(100, 100, 150, 100), line.Rectangle);
+            mark.MoveTo(new Point(50, 60));
+            Assert.Equal(new Rectangle(50, 60, 50, 40), line.Rectangle);
+            Assert.True(line._end.X < line._start.X && line._end.Y < line._start.Y);
+
+            Shape circle = box(0, 0, 50, 50);
+            circle.imageType = DrawType.Circle;
+            new Mark(circle, ContentAlignment.TopLeft).MoveTo(new Point(-30, 20));
+            Assert.Equal(new Rectangle(-30, -30, 80, 80), circle.Rectangle);
+        }
+
+        [Fact]
+        public void RotatedShape_IsDrawnHitAndMovedInItsOwnFrame()
+        {
+            Shape arc = box(0, 0, 100, 20);
+            arc.angleSize = 90;
+            arc.rotatePoint = new PointF(0, 0);
+            Canvas canvas = new Canvas();
+            canvas.Shapes.Add(arc);
+
+            Assert.Same(arc, canvas.GetShape(-10, 50, 0));
+            Assert.Null(canvas.GetShape(50, 10, 0));
+            arc.MoveTo(new Point(10, 10));
+            Assert.Same(arc, canvas.GetShape(0, 60, 0));
+
+            using (Bitmap bmp = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                canvas.Draw(g, 0);
+                Assert.True(g.Transform.IsIdentity);
+            }
+            Painter painter = (Painter)arc.UserData;
+            Assert.Equal(new Rectangle(10, 10, 100, 20), painter.DrawnRect);
+            Assert.Equal(90f, painter.DrawnRotation, 3);
+        }
+
+        [Fact]
+        public void DragClone_HasItsOwnUserDataAndPlace()
+        {
+            Shape origin = box(10, 10, 40, 40);
+            ((Painter)origin.UserData).WebPath = "/material/1/2.png";
+
+            Shape clone = origin.dragClone();
+            clone.UserData.WebPath = "/material/1/3.png";
+            clone.MoveTo(new Point(100, 100));
+
+            Assert.NotSame(origin.UserData, clone.UserData);
+            Assert.Equal("/material/1/2.png", origin.UserData.WebPath);
+            Assert.Equal(new Point(10, 10), origin.Rectangle.Location);
+            Assert.Equal(DrawType.Line, clone.imageType);
+        }
+
+        [Fact]
+        public void ToolsAngle_OfOppositeRaysIs180Degrees()
+        {
+            Type tools = typeof(DrawType).Assembly.GetType("eBag.GeometricDrawing.Tools");
+            MethodInfo getAngle = tools.GetMethod("getAngle", BindingFlags.Instance | BindingFlags.NonPublic);
+            object t = Activator.CreateInstance(tools);
+
+            Assert.Equal(180.0, getAngle.Invoke(t, new object[] { new PointF(0, 0), new PointF(10, 0), new PointF(-10, 0) }));
+            Assert.Equal(-45.0, (double)getAngle.Invoke(t, new object[] { new PointF(0, 0), new PointF(10, 0), new PointF(10, -10) }), 6);
+        }
+
+        [Fact]
+        public void RequestSign_SignsTheSortedParameters_AndTheQueryCarriesTheSign()
+        {
+            var first = new Dictionary<string, string> { { "F_subject_id", "2" }, { "F_accesstoken", "a b" } };
+            var second = new Dictionary<string, string> { { "F_accesstoken", "a b" }, { "F_subject_id", "2" } };
+            string expected;
+            using (MD5 md5 = MD5.Create())
+            {
+                expected = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes("F_accesstoken=a b&F_subject_id=2"))).Replace("-", "").ToLower();
+            }
+
+            string sign = RequestSign.ReqSign(first);
+
+            Assert.Equal(expected, sign);
+            Assert.Equal(sign, RequestSign.ReqSign(second));
+            Assert.Equal("F_accesstoken=a%20b&F_subject_id=2&F_sign=" + sign, RequestSign.getParamStr(first, sign));
+        }
+    }
+}

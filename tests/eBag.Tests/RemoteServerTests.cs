@@ -17,7 +17,6 @@ namespace eBag.Tests
     /// </summary>
     public class RemoteServerTests
     {
-        private const string MainPortSkip = "MainPort needs AutoBot, which needs MainWindow: remove Skip when MainWindow is in the build";
         private static readonly Assembly EBag = typeof(RemoteServerViewModel).Assembly;
 
         static RemoteServerTests()
@@ -185,7 +184,7 @@ namespace eBag.Tests
             }
         }
 
-        [Fact(Skip = MainPortSkip)]
+        [Fact]
         public void MainPort_AnswersPingAndTakesThePadName()
         {
             var vm = new RemoteServerViewModel("127.0.0.1");
@@ -199,7 +198,7 @@ namespace eBag.Tests
             }
         }
 
-        [Fact(Skip = MainPortSkip)]
+        [Fact]
         public void MainPort_ListsDesktopPptsAndReceivedFiles()
         {
             string name = Guid.NewGuid().ToString("N");

@@ -14,6 +14,57 @@ namespace eBag.Tests
 {
     public class GeometricDrawingTests
     {
+        private static object Call(object board, string handler, params object[] args)
+        {
+            return board.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(board, args);
+        }
+
+        private static T Field<T>(object board, string name)
+        {
+            return (T)board.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
+        }
+
+        private static void Mouse(object board, string handler, int x, int y)
+        {
+            Call(board, handler, null, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0));
+        }
+
+        [Fact]
+        public void Board_DrawsStrokesAndShapes_UndoesAndClears()
+        {
+            var board = new GeometricBoard();
+            try
+            {
+                board.Show();
+                Assert.Equal(DrawType.Path, Field<DrawType>(board, "_imageType"));
+
+                // a pen stroke
+                Mouse(board, "pictureBox1_MouseDown", 10, 10);
+                Mouse(board, "pictureBox1_MouseMove", 40, 30);
+                Mouse(board, "pictureBox1_MouseUp", 60, 40);
+                Assert.Equal(1, Field<System.Collections.IList>(board, "_PtsList").Count);
+
+                // a square dragged out 100 x 60 is 100 x 100
+                Call(board, "btnGraphicSquare_Click", null, EventArgs.Empty);
+                Mouse(board, "pictureBox1_MouseDown", 200, 200);
+                Mouse(board, "pictureBox1_MouseMove", 300, 260);
+                Mouse(board, "pictureBox1_MouseUp", 300, 260);
+                Canvas canvas = Field<Canvas>(board, "canvas");
+                Assert.Single(canvas.Shapes);
+                Assert.Equal(canvas.Shapes[0].Rectangle.Width, canvas.Shapes[0].Rectangle.Height);
+
+                // undo takes the square back, clear the stroke
+                Call(board, "btnUndo_Click", null, EventArgs.Empty);
+                Assert.Empty(canvas.Shapes);
+                Call(board, "btnClear_Click", null, EventArgs.Empty);
+                Assert.Equal(0, Field<System.Collections.IList>(board, "_PtsList").Count);
+            }
+            finally
+            {
+                board.Dispose();
+            }
+        }
+
         private class Painter : IUserData
         {
             public bool Selected { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -8,12 +9,19 @@ using eBag.GeometricDrawing;
 using eBag.GeometricDrawing.Marks;
 using eBag.GeometricDrawing.Shapes;
 using eBag.GeometricDrawing.UserData;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace eBag.Tests
 {
     public class GeometricDrawingTests
     {
+        /// <summary>
+        /// libgdiplus writes Bitmap.Save paths as given, without MONO_IOMAP: removes such a file
+        /// </summary>
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int unlink(string path);
+
         private static object Call(object board, string handler, params object[] args)
         {
             return board.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(board, args);
@@ -33,6 +41,7 @@ namespace eBag.Tests
         public void Board_DrawsStrokesAndShapes_UndoesAndClears()
         {
             var board = new GeometricBoard();
+            bool madeTmp = !Directory.Exists(eBagShare.Configuration.SaveTmpPath);
             try
             {
                 board.Show();
@@ -42,7 +51,14 @@ namespace eBag.Tests
                 Mouse(board, "pictureBox1_MouseDown", 10, 10);
                 Mouse(board, "pictureBox1_MouseMove", 40, 30);
                 Mouse(board, "pictureBox1_MouseUp", 60, 40);
-                Assert.Equal(1, Field<System.Collections.IList>(board, "_PtsList").Count);
+                Assert.Single(Field<System.Collections.IList>(board, "_PtsList"));
+
+                // an eraser stroke follows it in the same list
+                Call(board, "btnEraser_Click", null, EventArgs.Empty);
+                Mouse(board, "pictureBox1_MouseDown", 10, 40);
+                Mouse(board, "pictureBox1_MouseMove", 40, 10);
+                Mouse(board, "pictureBox1_MouseUp", 60, 10);
+                Assert.Equal(2, Field<System.Collections.IList>(board, "_PtsList").Count);
 
                 // a square dragged out 100 x 60 is 100 x 100
                 Call(board, "btnGraphicSquare_Click", null, EventArgs.Empty);
@@ -53,15 +69,31 @@ namespace eBag.Tests
                 Assert.Single(canvas.Shapes);
                 Assert.Equal(canvas.Shapes[0].Rectangle.Width, canvas.Shapes[0].Rectangle.Height);
 
+                // what the students' screens get when the board is sent: shapes and strokes in order
+                Directory.CreateDirectory(eBagShare.Configuration.SaveTmpPath);
+                JObject sync = JObject.Parse((string)Call(board, "SaveToSyncStudentScreen"));
+                Assert.Equal((int)DrawType.Square, (int)sync["shapeDatas"][0]["type"]);
+                Assert.False((bool)sync["pathDatas"][0]["_isEraser"]);
+                Assert.True((bool)sync["pathDatas"][1]["_isEraser"]);
+                Assert.Equal(sync.ToString(), JObject.Parse(File.ReadAllText(eBagShare.Configuration.SaveTmpPath + "\\投屏.json")).ToString());
+
                 // undo takes the square back, clear the stroke
                 Call(board, "btnUndo_Click", null, EventArgs.Empty);
                 Assert.Empty(canvas.Shapes);
                 Call(board, "btnClear_Click", null, EventArgs.Empty);
-                Assert.Equal(0, Field<System.Collections.IList>(board, "_PtsList").Count);
+                Assert.Empty(Field<System.Collections.IList>(board, "_PtsList"));
             }
             finally
             {
                 board.Dispose();
+                if (Path.DirectorySeparatorChar == '/')
+                {
+                    unlink(eBagShare.Configuration.SaveTmpPath + "\\投屏.jpg");
+                }
+                if (madeTmp && Directory.Exists(eBagShare.Configuration.SaveTmpPath))
+                {
+                    Directory.Delete(eBagShare.Configuration.SaveTmpPath, true);
+                }
             }
         }
 

@@ -28,6 +28,11 @@ namespace eBag.Helper
 
         private static int DeviceCaps(int index)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                // no gdi32 (Mono elsewhere): the screen unscaled
+                return index == LOGPIXELSX ? (int)defaultDpiX : System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
+            }
             IntPtr hDc = GetDC(IntPtr.Zero);
             int value = GetDeviceCaps(hDc, index);
             ReleaseDC(IntPtr.Zero, hDc);

@@ -23,14 +23,8 @@ namespace eBag.Tests
                 if (!_serverStarted)
                 {
                     _serverStarted = true;
-                    try
-                    {
-                        eBag.Helper.MessageHelper.GetInstance().StartServer();
-                    }
-                    catch (Exception)
-                    {
-                        // the core test of MessageHelper may have started it in this process
-                    }
+                    // the channel on port 28086 can be registered once a process
+                    eBag.Helper.MessageHelper.GetInstance().StartServer();
                 }
             }
             var played = new BlockingCollection<StartLinkInfo>();

@@ -1,7 +1,8 @@
 // Stand-in for the local lesson server (dreamEbagLessonServer.exe), an outside program that eBag
 // talks to and that drives the student devices. It is not rebuilt: this plain stand-in only lets
 // eBag's own code run. One port (the first eBag tries, 11001, or the first argument) serves
-// WebSocket on /websocket and the HTTP endpoints eBag reads.
+// WebSocket on /websocket and the HTTP endpoints eBag reads; lines typed on its standard input
+// are sent to every connected eBag.
 using System;
 using System.Linq;
 using System.Net;
@@ -19,8 +20,15 @@ namespace dreamEbagLessonServer
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 11001;
-            Start(port);
+            HttpServer server = Start(port);
             Console.WriteLine("lesson server stand-in on port " + port);
+            // A person plays the server's part: each line typed here goes, as it is, to every
+            // connected eBag (see the README for the lines that start and end a lesson)
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                server.WebSocketServices["/websocket"].Sessions.Broadcast(line);
+            }
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
 

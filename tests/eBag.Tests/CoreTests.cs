@@ -184,6 +184,19 @@ namespace eBag.Tests
         }
 
         [Fact]
+        public void FileHelper_UpdateConfigWithoutAFile_WritesTheKeyAndKeepsTheDefaults()
+        {
+            WithProgramFolders(() =>
+            {
+                // 清除缓存 deletes the whole folder; then a screen broadcast resolution is chosen
+                Directory.Delete(Configuration.AutoConnectPath, true);
+                FileHelper.UpdateConfig("padmode", "T80");
+                Assert.Equal("T80", FileHelper.ReadDefPadMode());
+                Assert.Equal("true", FileHelper.ReadAutoConnectDefConfig());
+            });
+        }
+
+        [Fact]
         public void FileHelper_KeepsAndCollectsOnlyTodaysLogs()
         {
             WithProgramFolders(() =>

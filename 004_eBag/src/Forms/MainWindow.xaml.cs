@@ -1028,8 +1028,9 @@ namespace eBag.Forms
         private void MainWindow_ReconnectFailed(object sender, string e)
         {
             DoShowDialog("连接服务器失败！请关闭防火墙后重试.");
-            // After the reconnect attempts have failed, the whole toolbar closes.
-            Close();
+            // After the reconnect attempts have failed, the whole toolbar closes; this handler
+            // runs on the socket thread, so the close goes through the Dispatcher.
+            Dispatcher.Invoke(() => Close());
         }
 
         private void WaitingStudentAnswer()
@@ -3079,8 +3080,9 @@ namespace eBag.Forms
 
 
         /// <summary>
-        /// The notify icon and screen recorder are released on a pool thread. The chosen-students
-        /// list is saved to its file before the base close runs.
+        /// The notify icon and screen recorder are released on a pool thread. The pointer, ralsaTor
+        /// and nginx end with eBag. The chosen-students list is saved to its file before the base
+        /// close runs.
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
@@ -3093,6 +3095,7 @@ namespace eBag.Forms
                 ScreenUtil.Instance.Release();
             });
             FileHelper.KillPointerPro();
+            StartSyncScreenTool.GetInstance().ExitRtspServerPro();
             CloseAllChildrenWindow();
             if (MulticastSender.GetInstance() != null)
             {

@@ -195,8 +195,8 @@ namespace eBag.Helper
 
         /// <summary>
         /// Sets the element named key in each Config element. On any failure, such as no file or an
-        /// unknown key, the file is rebuilt with auto set to the given value, class_setting from
-        /// ReadFinishClassSettingsDefConfig, and padmode set to "T100".
+        /// unknown key, the file is rebuilt with the defaults (class_setting from
+        /// ReadFinishClassSettingsDefConfig) and the value in the element named key.
         /// </summary>
         public static void UpdateConfig(string key, string auto)
         {
@@ -221,7 +221,9 @@ namespace eBag.Helper
                     File.Delete(Configuration.AutoConnectPath + "config.xml");
                 }
 
-                CreateConfigXmlFile(auto, ReadFinishClassSettingsDefConfig());
+                var values = new Dictionary<String, String> { { "auto", "true" }, { "class_setting", ReadFinishClassSettingsDefConfig() }, { "padmode", "T100" } };
+                values[key] = auto;
+                CreateConfigXmlFile(values["auto"], values["class_setting"], values["padmode"]);
             }
         }
 

@@ -82,6 +82,26 @@ namespace eBag.Tests
                 Assert.Empty(canvas.Shapes);
                 Call(board, "btnClear_Click", null, EventArgs.Empty);
                 Assert.Empty(Field<System.Collections.IList>(board, "_PtsList"));
+
+                // with a square and an ellipse selected, 删除 in the square's menu removes the square
+                Call(board, "btnGraphicSquare_Click", null, EventArgs.Empty);
+                Mouse(board, "pictureBox1_MouseDown", 200, 200);
+                Mouse(board, "pictureBox1_MouseUp", 300, 300);
+                Call(board, "btnGraphicEllipse_Click", null, EventArgs.Empty);
+                Mouse(board, "pictureBox1_MouseDown", 400, 200);
+                Mouse(board, "pictureBox1_MouseUp", 500, 260);
+                Shape square = canvas.Shapes[0], ellipse = canvas.Shapes[1];
+                Call(board, "btnCatch_Click", null, EventArgs.Empty);
+                foreach (Shape shape in canvas.Shapes)
+                {
+                    Point inside = new Point(shape.Rectangle.Left + 5, shape.Rectangle.Top + shape.Rectangle.Height / 2);
+                    Mouse(board, "pictureBox1_MouseDown", inside.X, inside.Y);
+                    Mouse(board, "pictureBox1_MouseUp", inside.X, inside.Y);
+                }
+                Assert.True(square.Selected && ellipse.Selected);
+                Mouse(board, "pictureBox1_MouseDown", square.Rectangle.Right + 16, square.Rectangle.Top - 16);
+                Call(board, "btnRightMouseClickDelete_Click", null, EventArgs.Empty);
+                Assert.Equal(new List<Shape> { ellipse }, canvas.Shapes);
             }
             finally
             {

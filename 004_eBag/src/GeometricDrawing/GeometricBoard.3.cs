@@ -708,12 +708,12 @@ namespace eBag.GeometricDrawing
 		}
 
 		/// <summary>
-		/// Removes the shape the mouse went down on, then clears the reference so later handlers do
-		/// not act on a shape that is gone.
+		/// Removes the shape the edit menu was opened for, then clears the mouse-down reference so
+		/// later handlers do not act on a shape that is gone.
 		/// </summary>
 		private void btnRightMouseClickDelete_Click(object sender, EventArgs e)
 		{
-			this.canvas.Shapes.Remove(this.shapeOnMouseDown);
+			this.canvas.Shapes.Remove(this.RightMouseClickShape);
 			shapeOnMouseDown = null;
 			this.panelRightMouseClick.Visible = false;
 			pictureBox1.Refresh();

@@ -24,15 +24,21 @@ namespace eBag.Spotlight
             _magnifierForm = new MagnifierForm(1);
             _magnifierForm.FormClosed += (o, args) =>
             {
-                _magnifierForm = null;
-                Close();
+                // closed by its own exit button; when this window closes it, it is closing already
+                if (_magnifierForm != null)
+                {
+                    _magnifierForm = null;
+                    Close();
+                }
             };
             _magnifierForm.Show();
         }
 
         private void SpotlightWindow_Closed(object sender, EventArgs e)
         {
-            _magnifierForm?.Close();
+            MagnifierForm form = _magnifierForm;
+            _magnifierForm = null;
+            form?.Close();
         }
     }
 }

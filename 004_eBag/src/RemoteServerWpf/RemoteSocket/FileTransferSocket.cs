@@ -196,7 +196,7 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                 }
             }
 
-            ImageViewerViewModel.Open4Images(imageList);
+            ImageViewerViewModel.Open9Images(imageList);
             _isReceivingFile = false;
             fs?.Dispose();
             fs = null;

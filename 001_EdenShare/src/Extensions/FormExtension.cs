@@ -17,17 +17,14 @@ namespace Eden.Share.Extensions
 
             while (stack.Count > 0)
             {
+                controlCol = stack.Pop();
+                myControls.AddRange(controlCol.OfType<T>());
+
                 // Modifying a collection inside a foreach loop causes an InvalidOperationException. 
                 // A for-next loop could be used instead. 
                 foreach (Control control in controlCol)
                 {
                     stack.Push(control.Controls);
-                }
-
-                if (stack.Count > 0)
-                {
-                    controlCol = stack.Pop();
-                    myControls.AddRange(controlCol.OfType<T>());
                 }
             }
 

@@ -328,9 +328,26 @@ namespace Eden.Share.Extensions
                         else
                         {
                             object memberValue = fieldInfo != null ? fieldInfo.GetValue(o) : propertyInfo.GetValue(o, null);
-                            output.AppendLine("{");
-                            output.AppendLine(ToString(memberValue, prefix + "." + memberInfo.Name, depth + 1));
-                            output.Append("}");
+                            if (IsOnDumpPath(memberValue, o))
+                            {
+                                output.Append("{ ... }");
+                            }
+                            else
+                            {
+                                if (dumpPath == null)
+                                    dumpPath = new List<object>();
+                                dumpPath.Add(o);
+                                try
+                                {
+                                    output.AppendLine("{");
+                                    output.AppendLine(ToString(memberValue, prefix + "." + memberInfo.Name, depth + 1));
+                                    output.Append("}");
+                                }
+                                finally
+                                {
+                                    dumpPath.RemoveAt(dumpPath.Count - 1);
+                                }
+                            }
                         }
                         output.AppendLine();
                     }
@@ -360,6 +377,26 @@ namespace Eden.Share.Extensions
         public static string SafeToString(this object value)
         {
             return (value != null ? value.ToString() : null);
+        }
+
+        [ThreadStatic]
+        private static List<object> dumpPath;
+
+        private static bool IsOnDumpPath(object value, object current)
+        {
+            if (value == null)
+                return false;
+            if (ReferenceEquals(value, current))
+                return true;
+            if (dumpPath != null)
+            {
+                foreach (object item in dumpPath)
+                {
+                    if (ReferenceEquals(item, value))
+                        return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>

@@ -328,7 +328,10 @@ namespace ralsaTor.LinkAssistant
         {
             if (_player == IntPtr.Zero)
                 return true;
-            return NT_RESULT_CODE.NT_ERC_OK == NTSmartPlayerSDK.NT_SP_StopPlay(_player);
+            bool isStopped = NT_RESULT_CODE.NT_ERC_OK == NTSmartPlayerSDK.NT_SP_StopPlay(_player);
+            if (isStopped)
+                this.IsPlaying = false;
+            return isStopped;
         }
 
         /// <summary>

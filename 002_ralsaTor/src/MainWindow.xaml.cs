@@ -83,10 +83,16 @@ namespace ralsaTor
                 {
                     // Both countdowns share one counter and one timer, so each visibility change
                     // resets the count to five seconds.
+                    _dispatcherTimer.Tick -= StartRtmpTick;
+                    if (!StopRtmp.IsEnabled)
+                    {
+                        _waittingTime = 0;
+                        StopRtmpTick(_dispatcherTimer, EventArgs.Empty);
+                    }
                     _waittingTime = WaittingTime;
                     StartRtmpText.Text = $"执行中({_waittingTime})";
-                    // Each time the button becomes visible this adds another handler, and each
-                    // handler removes only itself when its count runs out.
+                    // Any running countdown is ended first, so only one handler is attached at a
+                    // time, and it removes itself when its count runs out.
                     _dispatcherTimer.Tick += StartRtmpTick;
                     _dispatcherTimer.Start();
                     StartRtmp.IsEnabled = false;
@@ -97,6 +103,12 @@ namespace ralsaTor
             {
                 if (StopRtmp.IsVisible)
                 {
+                    _dispatcherTimer.Tick -= StopRtmpTick;
+                    if (!StartRtmp.IsEnabled)
+                    {
+                        _waittingTime = 0;
+                        StartRtmpTick(_dispatcherTimer, EventArgs.Empty);
+                    }
                     _waittingTime = WaittingTime;
                     StopRtmpText.Text = $"执行中({_waittingTime})";
                     _dispatcherTimer.Tick += StopRtmpTick;
@@ -189,6 +201,7 @@ namespace ralsaTor
                 CalScaleSize(dw, dh, sw, sh, out w, out h);
             }
             _graphics.DrawImage(imageData, 0, 0, (int)w, (int)h);
+            imageData.Dispose();
             // The pixels are already written through _graphics before Lock; Lock and AddDirtyRect
             // only tell WPF which area, from (0,0) to the drawn size, to refresh.
             _bitmap.Lock();

@@ -1225,7 +1225,7 @@ namespace eBag.BlackBoard
                 }
                 else
                 {
-                    bm = this.picCanvan.BackgroundImage;
+                    bm = (Image)this.picCanvan.BackgroundImage.Clone();
                 }
                 Graphics g = Graphics.FromImage(bm);
 

@@ -21,7 +21,10 @@ namespace eBag.Curtaindraw
 
         void Curtain_MouseMove(object sender, MouseEventArgs e)
         {
-            this.DragMove();
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                this.DragMove();
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace eBag.Curtaindraw
             this.MouseDown += MoveFrom_MouseDown;
             this.MouseUp += MoveFrom_MouseUp;
             this.Paint += CurtainScreen_Paint;
+            this.ResizeRedraw = true;
         }
 
         void CurtainScreen_Paint(object sender, PaintEventArgs e)
@@ -33,10 +34,10 @@ namespace eBag.Curtaindraw
             Rectangle drageRect1 = new Rectangle(this.Width / 2 - 50, 6, 100, 30);
             Rectangle drageRect2 = new Rectangle(6, this.Height / 2 - 50, 30, 100);
             Rectangle drageRect3 = new Rectangle(this.Width - 36, this.Height / 2 - 50, 30, 100);
-            g.DrawImage(eBag.Properties.Resources.拖拽上下, drageRect);
-            g.DrawImage(eBag.Properties.Resources.拖拽上下, drageRect1);
-            g.DrawImage(eBag.Properties.Resources.拖拽左右, drageRect2);
-            g.DrawImage(eBag.Properties.Resources.拖拽左右, drageRect3);
+            using (var img = eBag.Properties.Resources.拖拽上下) g.DrawImage(img, drageRect);
+            using (var img = eBag.Properties.Resources.拖拽上下) g.DrawImage(img, drageRect1);
+            using (var img = eBag.Properties.Resources.拖拽左右) g.DrawImage(img, drageRect2);
+            using (var img = eBag.Properties.Resources.拖拽左右) g.DrawImage(img, drageRect3);
             // The 12 px pen is centered on the outline, so only about its inner half shows inside
             // the form.
             g.DrawRectangle(_pen, 0, 0, this.Width, this.Height);

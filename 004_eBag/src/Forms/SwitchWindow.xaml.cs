@@ -24,6 +24,23 @@ namespace eBag.Forms
         /// or before thumbnails are registered again.
         /// </summary>
         private readonly List<IntPtr> _intPtrs = new List<IntPtr>();
+
+        static SwitchWindow()
+        {
+            // A class handler fires for every ListBoxItem in the application; it is registered
+            // once and forwards only clicks on items inside a SwitchWindow to that window.
+            EventManager.RegisterClassHandler(typeof (ListBoxItem), MouseLeftButtonDownEvent,
+                new RoutedEventHandler(OnListBoxItemMouseLeftButtonDown));
+        }
+
+        private static void OnListBoxItemMouseLeftButtonDown(object sender, RoutedEventArgs e)
+        {
+            var item = sender as DependencyObject;
+            var window = item == null ? null : Window.GetWindow(item) as SwitchWindow;
+            if (window != null)
+                window.MouseLeftButtonDownRoutedEvent(sender, e);
+        }
+
         public SwitchWindow()
         {
             InitializeComponent();
@@ -51,10 +68,6 @@ namespace eBag.Forms
         {
             this.outside.MouseDown += Outside_MouseDown;
             WindowsList.SizeChanged += WindowsList_SizeChanged;
-            // A class handler fires for every ListBoxItem in the application, not just this
-            // window's items.
-            EventManager.RegisterClassHandler(typeof (ListBoxItem), MouseLeftButtonDownEvent,
-                new RoutedEventHandler(MouseLeftButtonDownRoutedEvent));
         }
 
         void MouseLeftButtonDownRoutedEvent(object sender, RoutedEventArgs e)
@@ -100,9 +113,8 @@ namespace eBag.Forms
                 var listBoxItem = (ListBoxItem)WindowsList.ItemContainerGenerator.ContainerFromItem(t);
                 ContentPresenter contentPresenter = FindVisualChild<ContentPresenter>(listBoxItem);
                 Rectangle producer = (Rectangle)contentPresenter.ContentTemplate.FindName("Thumbnail", contentPresenter);
-                // Here the offset is in screen coordinates; UpdateThumbnail uses coordinates
-                // relative to this window.
-                Point drawOffset = producer.PointToScreen(new Point(0, 0));
+                // The offset is relative to this window, as in UpdateThumbnail.
+                Point drawOffset = producer.TransformToAncestor(this).Transform(new Point(0, 0));
                 IntPtr thumb;
                 thumb = default(IntPtr);
                 var model = (t as IWindow).WindowHandle;

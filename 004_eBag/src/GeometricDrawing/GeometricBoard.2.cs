@@ -29,17 +29,22 @@ namespace eBag.GeometricDrawing
         private string SaveToSyncStudentScreen()
         {
             string json;
+            Bitmap bmp = null;
+            Graphics graphics = null;
             try
             {
                 Rectangle destRect = new Rectangle(new Point(0, 0), this.pictureBox1.Size);
-                Bitmap bmp = new Bitmap(this.pictureBox1.Width, this.pictureBox1.Height);
-                Graphics graphics = Graphics.FromImage(bmp);
+                bmp = new Bitmap(this.pictureBox1.Width, this.pictureBox1.Height);
+                graphics = Graphics.FromImage(bmp);
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 graphics.CompositingQuality = CompositingQuality.HighQuality;
                 // The fill starts at -1 and is 2 pixels wider and taller than the bitmap so
                 // antialiasing leaves no lighter seam along the edges. Example: for a 1600x900 box
                 // it covers -1..1601 by -1..901.
-                graphics.FillRectangle(new SolidBrush(this.pictureBox1.BackColor), -1, -1, (float)(destRect.Width + 2), (float)(destRect.Height + 2));
+                using (SolidBrush backBrush = new SolidBrush(this.pictureBox1.BackColor))
+                {
+                    graphics.FillRectangle(backBrush, -1, -1, (float)(destRect.Width + 2), (float)(destRect.Height + 2));
+                }
                 if (this.pictureBox1.BackgroundImage != null)
                 {
                     // The background is shrunk to fit the picture box and then centred, so
@@ -47,6 +52,7 @@ namespace eBag.GeometricDrawing
                     Image image = this.pictureBox1.BackgroundImage.shrinkTo(new Size(this.pictureBox1.Width, this.pictureBox1.Height), false);
                     RectangleF rectangleF = ShapeTools.getCenterRect(new RectangleF(0f, 0f, (float)image.Width, (float)image.Height), destRect);
                     graphics.DrawImage(image, rectangleF);
+                    image.Dispose();
                 }
                 List<ShapeData> list = new List<ShapeData>();
                 for (int i = 0; i < this.canvas.Shapes.Count; i++)
@@ -230,6 +236,11 @@ namespace eBag.GeometricDrawing
             {
                 AppEn.Log("save pic failed:" + ex);
                 json = "Save To synchronized Student Screen error";
+            }
+            finally
+            {
+                graphics?.Dispose();
+                bmp?.Dispose();
             }
             return json;
         }

@@ -264,9 +264,9 @@ namespace eBag.GeometricDrawing.UserData
             if (e.Button == MouseButtons.Left)
             {
                 // The hit box runs from 10 px left of and above the end handle to 20 px right of
-                // and below it. It only counts once a radius exists, meaning the centre and end
-                // differ.
-                if (rect.Contains(e.Location) && _MouseDownPoint != _TargetPoint)
+                // and below it. It only counts once a radius exists, meaning the radius is nonzero
+                // and the centre and end differ.
+                if (rect.Contains(e.Location) && radius != 0 && _MouseDownPoint != _TargetPoint)
                 {
                     _StartAnglePoint = e.Location;
                     _TargetAnglePoint = _StartAnglePoint;

@@ -67,9 +67,9 @@ namespace eBag.GeometricDrawing.UserData
                 }
                 //Y坐标轴上竖线
                 graphics.DrawLine(p, new Point(256, 32 * (i + 1)), new Point(261, 32 * (i + 1)));
-                // The Y label text i - 8 is drawn at y = 32*i, while its tick is at y = 32*(i +
+                // The Y label text 7 - i is drawn beside its tick at y = 32*(i +
                 // 1).
-                graphics.DrawString(((i - 8)).ToString(), new Font("Microsoft YaHei UI", 8), new SolidBrush(Color.Black), new PointF(261, 32 * i), new StringFormat());
+                graphics.DrawString(((7 - i)).ToString(), new Font("Microsoft YaHei UI", 8), new SolidBrush(Color.Black), new PointF(261, 32 * (i + 1)), new StringFormat());
             }
         }
 

@@ -124,24 +124,24 @@ namespace eBag.GeometricDrawing.UserData
 
             this.DrawProtractor(g, mPen, _rect);
 
-            g.DrawImage(Properties.Resources.工具_旋转, tweak);
-            g.DrawImage(Properties.Resources.工具_关闭, close);
-            g.DrawImage(Properties.Resources.工具_量角器_原地块, move);
+            using (var img = Properties.Resources.工具_旋转) g.DrawImage(img, tweak);
+            using (var img = Properties.Resources.工具_关闭) g.DrawImage(img, close);
+            using (var img = Properties.Resources.工具_量角器_原地块) g.DrawImage(img, move);
             if (!_isDraw)
             {
-                g.DrawImage(Properties.Resources.工具_量角器_拖动块, move);
+                using (var img = Properties.Resources.工具_量角器_拖动块) g.DrawImage(img, move);
             }
             // Type 1 (angle) shows one button image and type 0 (arc) the other; the else branch is
             // reached only for 0.
             if (_drawType != 0)
             {
-                g.DrawImage(Properties.Resources.工具_角, Xuanzhuan);
+                using (var img = Properties.Resources.工具_角) g.DrawImage(img, Xuanzhuan);
             }
             else if (_drawType != 1)
             {
-                g.DrawImage(Properties.Resources.工具_角度, Xuanzhuan);
+                using (var img = Properties.Resources.工具_角度) g.DrawImage(img, Xuanzhuan);
             }
-            g.DrawImage(Properties.Resources.工具_量角器_度数底图, new Rectangle((int)(_rect.X + 238), (int)(_rect.Y + 200), 90, 52));
+            using (var img = Properties.Resources.工具_量角器_度数底图) g.DrawImage(img, new Rectangle((int)(_rect.X + 238), (int)(_rect.Y + 200), 90, 52));
             g.DrawString(_rectRotation.ToString("0") + "°", new System.Drawing.Font("Microsoft YaHei UI", 20.0F), new SolidBrush(Color.FromArgb(145, 209, 1)), new Point((int)(_rect.X + 284), (int)(_rect.Y + 210)), strfmt);
             if (_isDraw)
             {
@@ -160,14 +160,14 @@ namespace eBag.GeometricDrawing.UserData
                     g.DrawLine(mPen, lineEndPoint, new Point((int)_rect.X + 284, (int)_rect.Y + 283));
                 }
                 // Drawn over the rotation readout so the swept angle replaces it while dragging.
-                g.DrawImage(Properties.Resources.工具_量角器_度数底图, new Rectangle((int)(_rect.X + 238), (int)(_rect.Y + 200), 90, 52));
+                using (var img = Properties.Resources.工具_量角器_度数底图) g.DrawImage(img, new Rectangle((int)(_rect.X + 238), (int)(_rect.Y + 200), 90, 52));
                 g.DrawString(((-_arcAngle).ToString("0") + "°"), new System.Drawing.Font("Microsoft YaHei UI", 20.0F), new SolidBrush(Color.FromArgb(145, 209, 1)), new Point((int)(_rect.X + 284), (int)(_rect.Y + 210)), strfmt);
                 // Prepended so the handle turns about the centre in the protractor's own frame
                 // before the protractor rotation applies. The handle then rides the end of the
                 // sweep.
                 mtx.RotateAt(-_arcAngle, new PointF((int)_rect.X + 284, (int)_rect.Y + 283), MatrixOrder.Prepend);
                 g.Transform = mtx;
-                g.DrawImage(Properties.Resources.工具_量角器_拖动块, headerTweak);
+                using (var img = Properties.Resources.工具_量角器_拖动块) g.DrawImage(img, headerTweak);
 
             }
             g.ResetTransform();
@@ -176,7 +176,7 @@ namespace eBag.GeometricDrawing.UserData
         private void DrawProtractor(Graphics g, Pen pen, RectangleF rect)
         {
             g.SmoothingMode = SmoothingMode.AntiAlias;
-            g.DrawImage(Properties.Resources.工具_量角器, _rect);
+            using (var img = Properties.Resources.工具_量角器) g.DrawImage(img, _rect);
         }
 
         private void ProtractorUserCtrl_MouseDown(object sender, MouseEventArgs e)
@@ -302,7 +302,9 @@ namespace eBag.GeometricDrawing.UserData
                             // horizontal. Example: a cursor straight above the pivot gives -90.
                             // The paint matrix turns that into a counter-clockwise quarter turn,
                             // so the straight edge points at the cursor.
-                            _rectRotation = (float)Angle(new Point((int)_rect.Left, (int)_rect.Bottom), new Point((int)_rect.Right, (int)_rect.Bottom), e.Location);
+                            // A cursor on the pivot gives NaN, which keeps the last angle.
+                            double rotation = Angle(new Point((int)_rect.Left, (int)_rect.Bottom), new Point((int)_rect.Right, (int)_rect.Bottom), e.Location);
+                            if (!double.IsNaN(rotation)) _rectRotation = (float)rotation;
                             break;
                         case AnchorPoint.Center:
                             System.Console.WriteLine("e :" + e.X.ToString());
@@ -343,9 +345,9 @@ namespace eBag.GeometricDrawing.UserData
 
         private void ProtractorUserCtrl_MouseUp(object sender, MouseEventArgs e)
         {
+            this._drag = false;
             if (e.Button == MouseButtons.Left)
             {
-                this._drag = false;
                 // 画图形状
                 if (_drawType == 0 && _isDraw)
                 {

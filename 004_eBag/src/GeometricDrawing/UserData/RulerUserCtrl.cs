@@ -129,7 +129,7 @@ namespace eBag.GeometricDrawing.UserData
             DrawRuler(gs, new Pen(Color.Black, 2), _rect);
             gs.FillRectangle(mainPointBrush, mainPoint1);
             gs.FillRectangle(mainPointBrush, mainPoint2);
-            gs.DrawImage(eBag.Properties.Resources._16, rotationPoint);
+            using (var img = eBag.Properties.Resources._16) gs.DrawImage(img, rotationPoint);
             // Resets the transform so later drawing on this Graphics is not rotated.
             gs.ResetTransform();
         }
@@ -232,6 +232,7 @@ namespace eBag.GeometricDrawing.UserData
                 {
                     // Starts a fresh zero-length segment rather than reusing the last target.
                     _targetPoint = _startPoint;
+                    this.Refresh();
                 }
             }
 
@@ -253,6 +254,7 @@ namespace eBag.GeometricDrawing.UserData
 
             cosfi = dsx * dex + dsy * dey;
             norm = (dsx * dsx + dsy * dsy) * (dex * dex + dey * dey);
+            if (norm == 0) return _rectRotation;
             cosfi /= Math.Sqrt(norm);
 
             // Rounding can push cosfi slightly past ±1, where Acos would give NaN.
@@ -291,6 +293,13 @@ namespace eBag.GeometricDrawing.UserData
 
 
 
+        private PointF RotateOffset(PointF origin, float dx, float dy)
+        {
+            double arith = _rectRotation * Math.PI / 180;
+            return new PointF((float)(origin.X + dx * Math.Cos(arith) - dy * Math.Sin(arith)),
+                              (float)(origin.Y + dx * Math.Sin(arith) + dy * Math.Cos(arith)));
+        }
+
         /// <summary>
         /// 求旋转点的坐标, 旋转点
         /// </summary>
@@ -319,10 +328,9 @@ namespace eBag.GeometricDrawing.UserData
         /// </summary>
         private void Form1_MouseUp(object sender, MouseEventArgs e)
         {
-
+            _drag = false;
             if (e.Button == MouseButtons.Left)
             {
-                _drag = false;
                 if (drawLineMode)
                 {
                     _targetPoint = e.Location;
@@ -368,13 +376,14 @@ namespace eBag.GeometricDrawing.UserData
                 else if (_drag)
                 {
                     Matrix matrixPositionRotation = new Matrix();
-                    PointF matrixRotationCenter = new PointF(_rect.X, _rect.Y);
+                    PointF matrixRotationCenter = new PointF(_dragRect.X, _dragRect.Y);
                     matrixPositionRotation.RotateAt(_rectRotation, matrixRotationCenter, MatrixOrder.Append);
                     matrixPositionRotation.Invert();
 
                     PointF transformPoint = matrixPositionRotation.TransformPoint(new PointF(e.X, e.Y));
                     SizeF moveDelta;
                     RectangleF mianRect = this._rect;// 记录大小
+                    PointF corner;
 
                     switch (_dragAnchor)
                     {
@@ -383,17 +392,20 @@ namespace eBag.GeometricDrawing.UserData
                             // _dragRect, so each move recomputes from the start of the drag and
                             // does not accumulate.
                             moveDelta = new SizeF(transformPoint.X - _dragStart.X, transformPoint.Y - _dragStart.Y);
-                            this._rect = new RectangleF(_dragRect.Left + moveDelta.Width, _dragRect.Top + moveDelta.Height, _dragRect.Width - moveDelta.Width, _dragRect.Height - moveDelta.Height);
+                            corner = RotateOffset(_dragRect.Location, moveDelta.Width, moveDelta.Height);
+                            this._rect = new RectangleF(corner.X, corner.Y, _dragRect.Width - moveDelta.Width, _dragRect.Height - moveDelta.Height);
                             break;
 
                         case AnchorPoint.TopRight:
                             moveDelta = new SizeF(transformPoint.X - _dragStart.X, transformPoint.Y - _dragStart.Y);
-                            this._rect = new RectangleF(_dragRect.Left, _dragRect.Top + moveDelta.Height, _dragRect.Width + moveDelta.Width, _dragRect.Height - moveDelta.Height);
+                            corner = RotateOffset(_dragRect.Location, 0, moveDelta.Height);
+                            this._rect = new RectangleF(corner.X, corner.Y, _dragRect.Width + moveDelta.Width, _dragRect.Height - moveDelta.Height);
                             break;
 
                         case AnchorPoint.BottomLeft:
                             moveDelta = new SizeF(transformPoint.X - _dragStart.X, transformPoint.Y - _dragStart.Y);
-                            this._rect = new RectangleF(_dragRect.Left + moveDelta.Width, _dragRect.Top, _dragRect.Width - moveDelta.Width, _dragRect.Height + moveDelta.Height);
+                            corner = RotateOffset(_dragRect.Location, moveDelta.Width, 0);
+                            this._rect = new RectangleF(corner.X, corner.Y, _dragRect.Width - moveDelta.Width, _dragRect.Height + moveDelta.Height);
                             break;
 
                         case AnchorPoint.BottomRight:

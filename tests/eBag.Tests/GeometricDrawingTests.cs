@@ -117,6 +117,46 @@ namespace eBag.Tests
             }
         }
 
+        private static void Mouse(object tool, string handler, System.Windows.Forms.MouseButtons button, PointF at)
+        {
+            Call(tool, handler, null, new System.Windows.Forms.MouseEventArgs(button, 1, (int)Math.Round(at.X), (int)Math.Round(at.Y), 0));
+        }
+
+        [Fact]
+        public void TurnedRulers_ResizedFromTheTopLeftHandleAfterARightClick_KeepTheOppositeCorner()
+        {
+            // the ruler turns about its top-left corner, the set square about its bottom-left one
+            foreach (object tool in new object[] { new RulerUserCtrl(), new TriangleRulerUserCtrl() })
+            {
+                RectangleF rect = new RectangleF(100, 100, 400, 200);
+                Func<RectangleF, PointF> pivot = r => tool is RulerUserCtrl ? r.Location : new PointF(r.Left, r.Bottom);
+                Func<RectangleF, PointF, PointF> onScreen = (r, p) =>
+                {
+                    var turn = new System.Drawing.Drawing2D.Matrix();
+                    turn.RotateAt(30, pivot(r));
+                    PointF[] points = { p };
+                    turn.TransformPoints(points);
+                    return points[0];
+                };
+                tool.GetType().GetField("_rect", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, rect);
+                tool.GetType().GetField("_rectRotation", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, 30f);
+                PointF topLeft = onScreen(rect, rect.Location), bottomRight = onScreen(rect, new PointF(rect.Right, rect.Bottom));
+
+                PointF body = onScreen(rect, new PointF(rect.X + 200, rect.Y + 100));
+                Mouse(tool, "Form1_MouseDown", System.Windows.Forms.MouseButtons.Right, body);
+                Mouse(tool, "Form1_MouseUp", System.Windows.Forms.MouseButtons.Right, body);
+                Mouse(tool, "Form1_MouseDown", System.Windows.Forms.MouseButtons.Left, topLeft);
+                Mouse(tool, "Form1_MouseMove", System.Windows.Forms.MouseButtons.Left, new PointF(topLeft.X + 30, topLeft.Y + 40));
+                Mouse(tool, "Form1_MouseUp", System.Windows.Forms.MouseButtons.Left, new PointF(topLeft.X + 30, topLeft.Y + 40));
+
+                RectangleF resized = Field<RectangleF>(tool, "_rect");
+                PointF corner = onScreen(resized, new PointF(resized.Right, resized.Bottom));
+                Assert.True(resized.Width < rect.Width && resized.Height < rect.Height);
+                Assert.InRange(corner.X, bottomRight.X - 1, bottomRight.X + 1);
+                Assert.InRange(corner.Y, bottomRight.Y - 1, bottomRight.Y + 1);
+            }
+        }
+
         private class Painter : IUserData
         {
             public bool Selected { get; set; }

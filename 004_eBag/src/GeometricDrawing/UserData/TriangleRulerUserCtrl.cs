@@ -217,7 +217,7 @@ namespace eBag.GeometricDrawing.UserData
             g.FillRectangle(hoverBomb, leftRect);
 
             //加载叉号Img
-            g.DrawImage(Resources._16, rigRect);
+            using (var img = Resources._16) g.DrawImage(img, rigRect);
 
             // Leaves the Graphics unrotated for anything painted after this handler.
             g.ResetTransform();
@@ -332,6 +332,7 @@ namespace eBag.GeometricDrawing.UserData
                 if (this.drawLineMode && e.Button == MouseButtons.Left)
                 {
                     this._targetPoint = this._startPoint;
+                    this.Refresh();
                 }
             }
         }
@@ -355,6 +356,7 @@ namespace eBag.GeometricDrawing.UserData
             double dey = e.Y - o.Y;
             cosfi = (dsx * dex + dsy * dey);
             norm = (dsx * dsx + dsy * dsy) * (dex * dex + dey * dey);
+            if (norm == 0) return _rectRotation;
             cosfi /= Math.Sqrt(norm);
             // Rounding can push the cosine just past 1, where Acos would give NaN; parallel
             // vectors return 0 instead.
@@ -413,9 +415,9 @@ namespace eBag.GeometricDrawing.UserData
 
         private void Form1_MouseUp(object sender, MouseEventArgs e)
         {
+            this._drag = false;
             if (e.Button == MouseButtons.Left)
             {
-                this._drag = false;
                 if (drawLineMode)
                 {
                     _targetPoint = e.Location;
@@ -468,8 +470,9 @@ namespace eBag.GeometricDrawing.UserData
                 else if (_drag)
                 {
                     Matrix mat = new Matrix();
-                    PointF center = new PointF(_rect.Left, _rect.Bottom);
+                    PointF center = new PointF(_dragRect.Left, _dragRect.Bottom);
                     mat.RotateAt(_rectRotation, center, MatrixOrder.Append);    //绕点旋转
+                    Matrix toScreen = mat.Clone();
                     mat.Invert();
                     PointF p = MatrixExtension.TransformPoint(mat, new PointF(e.X, e.Y));
                     SizeF size;
@@ -482,7 +485,10 @@ namespace eBag.GeometricDrawing.UserData
                             // step by step, so the corner opposite the handle stays fixed.
                             size = new SizeF(p.X - _dragStart.X, p.Y - _dragStart.Y);
                             {
-                                _rect = new RectangleF(_dragRect.Left + size.Width, _dragRect.Top + size.Height,
+                                // The pivot, the bottom-left corner, moves along the turned edges,
+                                // so the corner opposite the handle stays where it is on screen.
+                                PointF pivot = toScreen.TransformPoint(new PointF(_dragRect.Left + size.Width, _dragRect.Bottom));
+                                _rect = new RectangleF(pivot.X, pivot.Y - _dragRect.Height + size.Height,
                                     _dragRect.Width - size.Width, _dragRect.Height - size.Height);
                             }
                             break;
@@ -498,7 +504,8 @@ namespace eBag.GeometricDrawing.UserData
                             PointF startPoint = new PointF(Math.Min(0, p.X), Math.Max(0, p.Y));
                             size = new SizeF(p.X - _dragStart.X, p.Y - _dragStart.Y);
                             {
-                                _rect = new RectangleF(_dragRect.Left + size.Width, _dragRect.Top,
+                                PointF pivot = toScreen.TransformPoint(new PointF(_dragRect.Left + size.Width, _dragRect.Bottom + size.Height));
+                                _rect = new RectangleF(pivot.X, pivot.Y - _dragRect.Height - size.Height,
                                     _dragRect.Width - size.Width, _dragRect.Height + size.Height);
                             }
                             break;
@@ -506,7 +513,8 @@ namespace eBag.GeometricDrawing.UserData
                             PointF endPoint = new PointF(Math.Max(0, p.X), Math.Max(0, p.Y));
                             size = new SizeF(p.X - _dragStart.X, p.Y - _dragStart.Y);
                             {
-                                _rect = new RectangleF(_dragRect.Left, _dragRect.Top,
+                                PointF pivot = toScreen.TransformPoint(new PointF(_dragRect.Left, _dragRect.Bottom + size.Height));
+                                _rect = new RectangleF(pivot.X, pivot.Y - _dragRect.Height - size.Height,
                                     _dragRect.Width + size.Width, _dragRect.Height + size.Height);
                             }
                             break;

@@ -5,6 +5,7 @@ namespace eBag.DataStruct
     /// </summary>
     internal class WebLessonInfo
     {
+        public string action;
         public int type;
         public string teacherIP;
         public int heartPort;

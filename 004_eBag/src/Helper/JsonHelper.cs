@@ -294,6 +294,7 @@ namespace eBag.Helper
 		public static string MakeSendWebLessonJson(string action, int type, string ProxyPort, int heartPort)
 		{
 			WebLessonInfo weblesson = new WebLessonInfo();
+			weblesson.action = action;
 			weblesson.type = type;
 			weblesson.teacherIP = ProxyPort;
 			weblesson.heartPort = heartPort;

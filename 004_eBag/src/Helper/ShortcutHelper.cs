@@ -105,6 +105,7 @@ namespace eBag.Helper
                         var bravadex = (IWshShortcut)shell.CreateShortcut(lnkFile);
                         if (!exeLocation.Equals(bravadex.TargetPath))
                         {
+                            DeletStartUpShortCut();
                             CreateSystemStartUpShortCut();
                         }
                         break;

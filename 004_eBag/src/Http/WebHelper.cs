@@ -65,7 +65,10 @@ namespace eBag.Http
                 var request = WebRequest.Create(url);
                 using (var response = request.GetResponse())
                 {
-                    return Image.FromStream(response.GetResponseStream());
+                    var ms = new MemoryStream();
+                    response.GetResponseStream().CopyTo(ms);
+                    ms.Position = 0;
+                    return Image.FromStream(ms);
                 }
             }
             catch (Exception e)

@@ -87,6 +87,7 @@ namespace eBag.Interaction
                 {
                     Close();
                 }
+                return;
             }
             // The timer runs in 100 ms ticks. Its first tick can only arrive after OnLoad returns
             // to the message loop, so setting the handler after Enabled still catches it.

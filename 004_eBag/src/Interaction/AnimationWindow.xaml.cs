@@ -36,8 +36,8 @@ namespace eBag.Interaction
         public AnimationWindow(int studentNum, List<StudentInfo> studentNames,
             List<StudentInfo> studentNamesChoosen) : this()
         {
-            // Upper bound for the random index; an empty student list makes it 0 and
-            // Random.Next(0, 0) then returns 0, which would fail when indexing the list.
+            // Upper bound for the random index; an empty student list makes it 0, and then no
+            // name is shown.
             _total = studentNames.Count; // 班级学生总数
             _studentNum = studentNum;
             _studentNames = studentNames; // 班级全部学生姓名
@@ -70,7 +70,7 @@ namespace eBag.Interaction
             // not the final pick.
             var i = _rand.Next(0, _total);
             // A non-empty nick name takes precedence over the real name.
-            var name = (_studentNames[i]).nickName != "" ? (_studentNames[i]).nickName : _studentNames[i].name;
+            var name = _total == 0 ? "" : ((_studentNames[i]).nickName != "" ? (_studentNames[i]).nickName : _studentNames[i].name);
             // Names are cut to four characters to fit the label, e.g. a five-character name shows
             // only its first four.
             if (name.Length > 4)

@@ -355,9 +355,16 @@ namespace eBag.Interaction
         /// <param name="e"></param>
         private void BtnMinimize_Click(object sender, RoutedEventArgs e)
         {
-            // Adds another MouseUp handler each time the button is pressed, so after several
-            // presses ChooseWindow_MouseUp runs several times per click.
+            // Keeps a single MouseUp handler while the window is minimized; it is removed again
+            // when the window is restored.
+            this.MouseUp -= ChooseWindow_MouseUp;
             this.MouseUp += ChooseWindow_MouseUp;
+            // Selections made in the large view change the id set, so the bar's cards are
+            // resynced from it.
+            foreach (StudentMini studentMini in StudentContainerMini.Items)
+            {
+                studentMini.isChecked = _selectedStudentIds.Contains(studentMini.StudentId);
+            }
             _isMinimized = true;
             MinimizeWindow();
         }
@@ -418,6 +425,7 @@ namespace eBag.Interaction
         /// <param name="e"></param>
         private void BtnRestore_Click(object sender, RoutedEventArgs e)
         {
+            this.MouseUp -= ChooseWindow_MouseUp;
             this.Width = 875 * percentX;
             this.Height = 546 * percentY;
             gridContentparent.Width = 1286;

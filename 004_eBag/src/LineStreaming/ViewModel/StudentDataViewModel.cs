@@ -152,6 +152,7 @@ namespace eBag.LineStreaming.ViewModel
                 _isOnlineInternet = value;
                 OnPropertyChanged(nameof(IsOnlineInternet));
                 OnPropertyChanged(nameof(ButtonVisibility));
+                OnPropertyChanged(nameof(IsAllowedLink));
             }
         }
 

@@ -312,7 +312,11 @@ namespace eBag.Magnifier
             // fill 0 to 210.
             var size1 = new Rectangle(0, 0, SelectImageRect.Width * 2, SelectImageRect.Width * 2);
             var size2 = new Rectangle(0, 0, SelectImageRect.Width, SelectImageRect.Width);
-            g.DrawImage(ScreenImage.Cut(p.X, p.Y, size, size), size1, size2, GraphicsUnit.Pixel);
+            var cut = ScreenImage.Cut(p.X, p.Y, size, size);
+            g.DrawImage(cut, size1, size2, GraphicsUnit.Pixel);
+            cut.Dispose();
+            g.Dispose();
+            roundPath.Dispose();
             return bmp;
         }
 
@@ -395,17 +399,19 @@ namespace eBag.Magnifier
                 case 2:
                     // Rebuilt on every paint so the lens shows the capture under its current
                     // position.
+                    var oldRound = RoundBitmap;
                     RoundBitmap = ClipRoundImage(SelectImageRect.Width, SelectImageRect.Location);
+                    if (oldRound != null) oldRound.Dispose();
                     e_g.DrawImage(RoundBitmap, SelectImageRect.X, SelectImageRect.Y);
                     // Drawn after the lens so the frame image lies over its edge.
-                    e_g.DrawImage(Properties.Resources.magnifier, SelectImageRect.X - 19, SelectImageRect.Y - 23);
+                    using (var img = Properties.Resources.magnifier) e_g.DrawImage(img, SelectImageRect.X - 19, SelectImageRect.Y - 23);
                     break;
                 default:
                     break;
             }
             // The click area is always the 72 by 72 _exitRectangle, whatever the size of this
             // image.
-            e_g.DrawImage(Properties.Resources.exit_spotlight, _exitRectangle.X, _exitRectangle.Y);
+            using (var img = Properties.Resources.exit_spotlight) e_g.DrawImage(img, _exitRectangle.X, _exitRectangle.Y);
         }
         #endregion
         //------------------------------------------------------

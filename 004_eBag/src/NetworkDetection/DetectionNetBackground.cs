@@ -98,6 +98,11 @@ namespace eBag.NetworkDetection
             int count = 0;
             Random random = new Random();
 
+            if (_AllStudentIpList == null || _AllStudentIpList.Length == 0)
+            {
+                return;
+            }
+
             while (count < 3)
             {
                 // Next(n) returns 0 to n-1, and the same tablet can be picked more than once in a
@@ -109,8 +114,11 @@ namespace eBag.NetworkDetection
                 // as 500, triggers the warning.
                 if (detectConnectTime > 50)
                 {
-                    decWarring.Show();
-                    decWarring.UpdateStatus(detectConnectTime);
+                    decWarring.Dispatcher.Invoke(new Action(() =>
+                    {
+                        decWarring.Show();
+                        decWarring.UpdateStatus(detectConnectTime);
+                    }));
                 }
 
                 count++;

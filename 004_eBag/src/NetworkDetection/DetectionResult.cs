@@ -35,10 +35,14 @@ namespace eBag.NetworkDetection
         private double d = 1;
         private System.Threading.SynchronizationContext m_SyncContext = null;
         private string _localIp;
+        private ImageSource[] _initialThirdImgs;
+        private string[] _initialApiTexts;
 
         public DetectionResult()
         {
             this.InitializeComponent();
+            _initialThirdImgs = new[] { httpConnectImg1.Source, httpConnectImg2.Source, httpConnectImg3.Source };
+            _initialApiTexts = new[] { ApiResult2.Text, ApiResult3.Text, ApiResult4.Text };
             // Taken on the UI thread. Every result from the timer and worker threads is posted
             // back through it because those threads cannot touch controls.
             m_SyncContext = System.Threading.SynchronizationContext.Current;
@@ -78,6 +82,7 @@ namespace eBag.NetworkDetection
             {
                 // With no local address the timer is not started, so no check runs and only this
                 // message is shown.
+                isChecking = false;
                 detectionStatusText.Text = "检测失败,请检查网连接是否正常";
             }
         }
@@ -248,6 +253,12 @@ namespace eBag.NetworkDetection
             // the same way OnInitialized does. The dictionaries are cleared so keys can be added
             // again.
             this.normalCount = 0;
+            this.httpConnectImg1.Source = _initialThirdImgs[0];
+            this.httpConnectImg2.Source = _initialThirdImgs[1];
+            this.httpConnectImg3.Source = _initialThirdImgs[2];
+            this.ApiResult2.Text = _initialApiTexts[0];
+            this.ApiResult3.Text = _initialApiTexts[1];
+            this.ApiResult4.Text = _initialApiTexts[2];
             this.NetworkConnectionPanel.Visibility = Visibility.Collapsed;
             this.httpConnectPanel.Visibility = Visibility.Collapsed;
             this.detectionThread?.Abort();
@@ -263,6 +274,7 @@ namespace eBag.NetworkDetection
             }
             else
             {
+                isChecking = false;
                 detectionStatusText.Text = "检测失败,请检查网连接是否正常";
             }
         }

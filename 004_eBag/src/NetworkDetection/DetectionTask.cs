@@ -80,6 +80,7 @@ namespace eBag.NetworkDetection
                         {
                             timeFirst = 3000;
                         }
+                        httpWebResponse.Close();
                     }
                     else
                     {

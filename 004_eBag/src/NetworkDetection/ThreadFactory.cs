@@ -65,22 +65,26 @@ namespace eBag.NetworkDetection
                 {
                     T task_info = list[j];
 
-                    this.Process(task_info);
-                    // The counter is changed from several threads without Interlocked.
-                    total_thread_number--;
-
-                    if (total_thread_number < max_thread_number)
+                    try
                     {
-                        wait_sync.Set();
+                        this.Process(task_info);
                     }
-                    // Signals on the item with the highest index, which is not always the last to
-                    // finish, so Execute can return while others still run.
-                    if (j + 1 == list.Count)
+                    finally
                     {
-                        wait_main.Set();
+                        // The counter is changed from several threads through Interlocked.
+                        if (Interlocked.Decrement(ref total_thread_number) < max_thread_number)
+                        {
+                            wait_sync.Set();
+                        }
+                        // Signals on the item with the highest index, which is not always the
+                        // last to finish, so Execute can return while others still run.
+                        if (j + 1 == list.Count)
+                        {
+                            wait_main.Set();
+                        }
                     }
                 });
-                total_thread_number++;
+                Interlocked.Increment(ref total_thread_number);
             }
 
             // With an empty list no task would ever set wait_main, so waiting would block forever.

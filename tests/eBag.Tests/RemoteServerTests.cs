@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using eBag.RemoteServerWpf;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -111,7 +112,8 @@ namespace eBag.Tests
         public void FileTransferSocket_ReceivesAFileIntoItsSubfolder()
         {
             string sub = Guid.NewGuid().ToString("N");
-            byte[] content = Encoding.UTF8.GetBytes("pad file");
+            // two lines: the first read ends with \r\n, the end mark, before the file is whole
+            byte[] content = Encoding.UTF8.GetBytes("pad\r\nfile");
             int port = FreePorts(1)[0];
             var server = StartServer("FileTransferSocket", new RemoteServerViewModel("127.0.0.1"), port);
             using (var pad = new Pad(port))
@@ -120,8 +122,10 @@ namespace eBag.Tests
                 try
                 {
                     Assert.Equal("pong", pad.Ask("ping"));
-                    Assert.Equal("fileReceiveReady_id:0", pad.Ask("fileinfojson:[{\"id\":0,\"fileName\":\"a\",\"fileExtension\":\"txt\",\"fileDir\":\"./" + sub + "/\",\"fileLength\":8,\"MD5\":\"" + Md5(content) + "\"}]"));
-                    pad.Send(content);
+                    Assert.Equal("fileReceiveReady_id:0", pad.Ask("fileinfojson:[{\"id\":0,\"fileName\":\"a\",\"fileExtension\":\"txt\",\"fileDir\":\"./" + sub + "/\",\"fileLength\":9,\"MD5\":\"" + Md5(content) + "\"}]"));
+                    pad.Send(new byte[] { content[0], content[1], content[2], content[3], content[4] });
+                    Thread.Sleep(500);
+                    pad.Send(new byte[] { content[5], content[6], content[7], content[8] });
                     string ok = pad.Ask("");
 
                     Assert.Equal("ReceiveOK_id:0:" + eBagShare.Configuration.FileReceivedPath + sub + "\\a.txt", ok);
@@ -149,10 +153,10 @@ namespace eBag.Tests
                 try
                 {
                     Assert.Equal("fileReceiveReady_id:0", pad.Ask("fileinfojson:[" + file + "," + file.Replace("\"f\"", "\"g\"") + "]"));
-                    Assert.Equal("ReceiveRetry_id:0", pad.Ask("bad"));
-                    Assert.Equal("ReceiveRetry_id:0", pad.Ask("bad"));
-                    Assert.Equal("ReceiveFailed_id:0", pad.Ask("bad"));
-                    Assert.Equal("ReceiveRetry_id:1", pad.Ask("bad"));
+                    Assert.Equal("ReceiveRetry_id:0", pad.Ask("baad"));
+                    Assert.Equal("ReceiveRetry_id:0", pad.Ask("baad"));
+                    Assert.Equal("ReceiveFailed_id:0", pad.Ask("baad"));
+                    Assert.Equal("ReceiveRetry_id:1", pad.Ask("baad"));
                     Assert.StartsWith("ReceiveOK_id:1:", pad.Ask("good"));
                     Assert.Equal("allFilesReceived", pad.Read());
                 }

@@ -47,6 +47,11 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                     {
                         var json = str.Substring("fileinfojson:".Length);
                         _receiveFiles = JsonConvert.DeserializeObject<List<ReceiveFileInfo>>(json);
+                        if (_receiveFiles != null && !_receiveFiles.All(file => MainPort.IsInsideDirectory(ReceiveFileInfo2FilePath(file), eBagShare.Configuration.FileReceivedPath)))
+                        {
+                            _receiveFiles = new List<ReceiveFileInfo>();
+                            continue;
+                        }
                         InitFileReceive();
                         byte[] sendBuffer = Encoding.UTF8.GetBytes("fileReceiveReady_id:"+_receivingFileId+"\r\n");
                         clientSocket.Send(sendBuffer,SocketFlags.None);
@@ -80,7 +85,9 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                 if (fs != null)
                 {
                     
-                    if (buffer[receiveNumber-2]!=ImageEnd[0]||buffer[receiveNumber-1]!=ImageEnd[1])
+                    if (receiveNumber < ImageEnd.Length
+                        || fs.Length + receiveNumber - ImageEnd.Length < _receiveFiles[_receivingFileId].fileLength
+                        || buffer[receiveNumber-2]!=ImageEnd[0]||buffer[receiveNumber-1]!=ImageEnd[1])
                     {
                         fs.Write(buffer,0,receiveNumber);
                        
@@ -175,6 +182,7 @@ namespace eBag.RemoteServerWpf.RemoteSocket
         private void InitFileReceive()
         {
             _receivingFileId = 0;
+            _retryCount = 0;
             FlushFileReceive();
         }
         private void FlushFileReceive()

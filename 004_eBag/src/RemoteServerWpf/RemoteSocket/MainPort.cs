@@ -255,7 +255,7 @@ namespace eBag.RemoteServerWpf.RemoteSocket
             clientSocket?.Send(CloseClient, CloseClient.Length, SocketFlags.None);
         }
 
-        private static bool IsInsideDirectory(string path, string baseDir)
+        internal static bool IsInsideDirectory(string path, string baseDir)
         {
             var fullBase = Path.GetFullPath(baseDir).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)
                            + Path.DirectorySeparatorChar;

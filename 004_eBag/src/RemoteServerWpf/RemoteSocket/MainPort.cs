@@ -176,6 +176,10 @@ namespace eBag.RemoteServerWpf.RemoteSocket
                     if (strings.Length >= 2 && Directory.Exists(strings[1]))
                     {
                         var rootDir = new DirectoryInfo(strings[1]);
+                        if (!IsInsideDirectory(rootDir.FullName + Path.DirectorySeparatorChar, eBagShare.Configuration.FileReceivedPath))
+                        {
+                            continue;
+                        }
                         var fileInfos = from file in rootDir.GetFiles().Where(file => !file.Name.StartsWith("~$"))
                                         select file;
                         List<string> files = new List<string>();

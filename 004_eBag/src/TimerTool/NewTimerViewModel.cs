@@ -152,7 +152,7 @@ namespace eBag.TimerTool
             {
                 _timer.Elapsed -= CountBackwardsTimerEnding_Tick;
                 //提醒样式呈现完成，需重置倒计时计时 器了
-                ResetCountBackwardsTimer?.Execute(null);
+                Application.Current.Dispatcher.Invoke(() => ResetCountBackwardsTimer?.Execute(null));
             }
 
             // Still runs on the reset tick, leaving -2; the next end sets it back to 3.

@@ -30,11 +30,11 @@ namespace eBag.DrawScreen
 			{
 				base.Bounding = new Rectangle(p[0].X, p[0].Y, width, height);
 			}
-			else if ((width > 0) && (height < 0))
+			else if ((width >= 0) && (height < 0))
 			{
 				base.Bounding = new Rectangle(p[0].X, p[1].Y, width, Math.Abs(height));
 			}
-			else if ((width < 0) && (height > 0))
+			else if ((width < 0) && (height >= 0))
 			{
 				base.Bounding = new Rectangle(p[1].X, p[0].Y, Math.Abs(width), height);
 			}

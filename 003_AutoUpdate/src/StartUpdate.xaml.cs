@@ -16,8 +16,8 @@ namespace AutoUpdate
     {
         private static readonly log4net.ILog Logger;
         private string _Url;
-        private string _fileContent = Configuration.DownLoadPath + "update.zip";
-        private string _fileContentMsi = Configuration.DownLoadPath;
+        private string _updateZipPath = Configuration.DownLoadPath + "update.zip";
+        private string _downloadDir = Configuration.DownLoadPath;
         private UpdateSuccess _updateSuccessView;
         private UpdateFail _updateFailView;
         private System.Threading.SynchronizationContext m_SyncContext = null;
@@ -74,7 +74,7 @@ namespace AutoUpdate
             {
                 Directory.CreateDirectory(Configuration.DownLoadPath);
             }
-            return this._fileContent;
+            return this._updateZipPath;
         }
 
         /// <summary>
@@ -150,11 +150,11 @@ namespace AutoUpdate
                     stream_net.Close();
                     if (AppEn.CurrentUpdateType == 1)
                     {
-                        UnZip(_fileContent, Configuration.StartupPath);
+                        UnZip(_updateZipPath, Configuration.StartupPath);
                     }
                     else
                     {
-                        UnZip(_fileContent, Configuration.DownLoadPath);
+                        UnZip(_updateZipPath, Configuration.DownLoadPath);
                     }
                 }
                 catch (Exception e)
@@ -174,7 +174,7 @@ namespace AutoUpdate
         {
             try
             {
-                var process = System.Diagnostics.Process.Start(_fileContentMsi + fileName);
+                var process = System.Diagnostics.Process.Start(_downloadDir + fileName);
                 process.OutputDataReceived += (o, e) =>
                 {
                     if (!string.IsNullOrEmpty(e.Data))
@@ -199,7 +199,7 @@ namespace AutoUpdate
         public bool UnZip(string zipFilePath, string unZipDir)
         {
             m_SyncContext.Post(new System.Threading.SendOrPostCallback(SetTextPost), "");
-            string notifyIconUrl = "";
+            string entryFileName = "";
             if (zipFilePath == string.Empty)
             {
                 AppEn.Log("压缩文件不不能为空！");
@@ -226,13 +226,13 @@ namespace AutoUpdate
             }
             try
             {
-                using (ZipInputStream zipLocalFileHeader = new ZipInputStream(File.OpenRead(zipFilePath)))
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFilePath)))
                 {
                     ZipEntry zipEntity;
-                    while ((zipEntity = zipLocalFileHeader.GetNextEntry()) != null)
+                    while ((zipEntity = zipStream.GetNextEntry()) != null)
                     {
                         string directoryName = Path.GetDirectoryName(zipEntity.Name);
-                        notifyIconUrl = Path.GetFileName(zipEntity.Name);
+                        entryFileName = Path.GetFileName(zipEntity.Name);
                         if (directoryName.Length > 0)
                         {
                             Directory.CreateDirectory(GetEntryFullPath(unZipDir, directoryName));
@@ -243,21 +243,21 @@ namespace AutoUpdate
                             directoryName += "//";
                         }
 
-                        if (notifyIconUrl != string.Empty)
+                        if (entryFileName != string.Empty)
                         {
                             using (FileStream fileStream = File.Create(GetEntryFullPath(unZipDir, zipEntity.Name)))
                             {
-                                int sourceBytes = 2048;
+                                int bytesRead = 2048;
                                 int percent_current = 0;
                                 var buffer = new byte[262144];
-                                long totalLength = zipLocalFileHeader.Length;
+                                long totalLength = zipStream.Length;
                                 long current = 0;
 
-                                sourceBytes = zipLocalFileHeader.Read(buffer, 0, buffer.Length);
+                                bytesRead = zipStream.Read(buffer, 0, buffer.Length);
 
-                                while (sourceBytes > 0)
+                                while (bytesRead > 0)
                                 {
-                                    current += sourceBytes;
+                                    current += bytesRead;
                                     int percentNow = (int)(current * 100 / totalLength);
                                     if (percent_current != percentNow)
                                     {
@@ -266,8 +266,8 @@ namespace AutoUpdate
                                         percent_current = percentNow;
                                     }
                                     System.Threading.Thread.Sleep(1);
-                                    fileStream.Write(buffer, 0, sourceBytes);
-                                    sourceBytes = zipLocalFileHeader.Read(buffer, 0, buffer.Length);
+                                    fileStream.Write(buffer, 0, bytesRead);
+                                    bytesRead = zipStream.Read(buffer, 0, buffer.Length);
                                 }
                             }
                         }
@@ -283,7 +283,7 @@ namespace AutoUpdate
 
             if (AppEn.CurrentUpdateType == 0)
             {
-                StartInstallProgress(notifyIconUrl);
+                StartInstallProgress(entryFileName);
             }
             else
             {

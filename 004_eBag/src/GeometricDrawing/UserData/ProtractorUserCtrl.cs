@@ -116,15 +116,15 @@ namespace eBag.GeometricDrawing.UserData
                     tempStartPoint = tempTargetPoint = new Point((int)_rect.X, (int)_rect.Bottom);
                 }
             }
-            RectangleF tweak = new RectangleF(_rect.Right+30, _rect.Bottom-6, 62, 61);
+            RectangleF rotateRect = new RectangleF(_rect.Right+30, _rect.Bottom-6, 62, 61);
             RectangleF close = new RectangleF(_rect.Right + 30, _rect.Top - 6, 62, 61);
-            RectangleF Xuanzhuan = new RectangleF(_rect.Right - 40, _rect.Top - 6, 62, 61);
+            RectangleF typeToggleRect = new RectangleF(_rect.Right - 40, _rect.Top - 6, 62, 61);
             RectangleF move = new RectangleF(_rect.Left - 35.3f, _rect.Bottom - 35.3f, 33, 27);
-            var headerTweak = new RectangleF(_rect.Left - 35.3f, _rect.Bottom - 35.3f, 33, 27);
+            var drawHandleRect = new RectangleF(_rect.Left - 35.3f, _rect.Bottom - 35.3f, 33, 27);
 
             this.DrawProtractor(g, mPen, _rect);
 
-            using (var img = Properties.Resources.工具_旋转) g.DrawImage(img, tweak);
+            using (var img = Properties.Resources.工具_旋转) g.DrawImage(img, rotateRect);
             using (var img = Properties.Resources.工具_关闭) g.DrawImage(img, close);
             using (var img = Properties.Resources.工具_量角器_原地块) g.DrawImage(img, move);
             if (!_isDraw)
@@ -135,11 +135,11 @@ namespace eBag.GeometricDrawing.UserData
             // reached only for 0.
             if (_drawType != 0)
             {
-                using (var img = Properties.Resources.工具_角) g.DrawImage(img, Xuanzhuan);
+                using (var img = Properties.Resources.工具_角) g.DrawImage(img, typeToggleRect);
             }
             else if (_drawType != 1)
             {
-                using (var img = Properties.Resources.工具_角度) g.DrawImage(img, Xuanzhuan);
+                using (var img = Properties.Resources.工具_角度) g.DrawImage(img, typeToggleRect);
             }
             using (var img = Properties.Resources.工具_量角器_度数底图) g.DrawImage(img, new Rectangle((int)(_rect.X + 238), (int)(_rect.Y + 200), 90, 52));
             g.DrawString(_rectRotation.ToString("0") + "°", new System.Drawing.Font("Microsoft YaHei UI", 20.0F), new SolidBrush(Color.FromArgb(145, 209, 1)), new Point((int)(_rect.X + 284), (int)(_rect.Y + 210)), strfmt);
@@ -167,7 +167,7 @@ namespace eBag.GeometricDrawing.UserData
                 // sweep.
                 mtx.RotateAt(-_arcAngle, new PointF((int)_rect.X + 284, (int)_rect.Y + 283), MatrixOrder.Prepend);
                 g.Transform = mtx;
-                using (var img = Properties.Resources.工具_量角器_拖动块) g.DrawImage(img, headerTweak);
+                using (var img = Properties.Resources.工具_量角器_拖动块) g.DrawImage(img, drawHandleRect);
 
             }
             g.ResetTransform();
@@ -194,25 +194,25 @@ namespace eBag.GeometricDrawing.UserData
             }
             var pt = mtx.TransformPoint(new PointF(e.X, e.Y));
             var pos = _rect;
-            RectangleF anchorTest = new RectangleF(_rect.Right + 30, _rect.Bottom - 6, 62, 61);
-            var rectCloseAnchor = new RectangleF(_rect.Left - 35.3f, _rect.Bottom - 35.3f, 33, 27);
+            RectangleF rotateRect = new RectangleF(_rect.Right + 30, _rect.Bottom - 6, 62, 61);
+            var drawHandleRect = new RectangleF(_rect.Left - 35.3f, _rect.Bottom - 35.3f, 33, 27);
             var rectCloseShape = new RectangleF(_rect.Right + 30, _rect.Top - 6, 62, 61);
-            var rectDeleteShape = new RectangleF(_rect.Right - 40, _rect.Top - 6, 62, 61);
+            var typeToggleRect = new RectangleF(_rect.Right - 40, _rect.Top - 6, 62, 61);
             if (!_drag)
             {
                 // Hit tests run in order. The type-toggle rectangle overlaps the top-right of the
                 // body, so it must be tested before pos, or a click there would start a move.
-                if (rectCloseAnchor.Contains(pt))
+                if (drawHandleRect.Contains(pt))
                 {
                     _drag = true;
                     _isDraw = true;
                     // The handle's centre becomes the fixed ray against which the sweep is
                     // measured.
-                    _drawArcOrAngleStartPoint = new PointF(rectCloseAnchor.X + rectCloseAnchor.Width * 0.5f, rectCloseAnchor.Y + rectCloseAnchor.Height * 0.5f);
+                    _drawArcOrAngleStartPoint = new PointF(drawHandleRect.X + drawHandleRect.Width * 0.5f, drawHandleRect.Y + drawHandleRect.Height * 0.5f);
                     _dragAnchor = AnchorPoint.dragToDraw;
                     _dragRect = new RectangleF(_rect.Left, _rect.Top, _rect.Width, _rect.Height);
                 }
-                else if (anchorTest.Contains(pt))
+                else if (rotateRect.Contains(pt))
                 {
                     _drag = true;
                     // 角度旋转
@@ -225,7 +225,7 @@ namespace eBag.GeometricDrawing.UserData
                 {
                     Owner.removeToolsControl();
                 }
-                else if (rectDeleteShape.Contains(pt))
+                else if (typeToggleRect.Contains(pt))
                 {
                     if (_drawType == 0)
                     {

@@ -1232,7 +1232,7 @@ namespace eBag.Forms
 
                     // Every capture is written to the same 题目.jpg at quality 40, overwriting the
                     // one before. The server is sent the file path, not the image bytes.
-                    BitmapCompression.rebdqulity_pic(image, Configuration.SaveTmpPath + "\\题目.jpg", 40);
+                    BitmapCompression.SaveAsJpeg(image, Configuration.SaveTmpPath + "\\题目.jpg", 40);
 
                     AppEn.CurrentQuestionType = form.QuestionType;
                     WebSocketInstance.GetInstance()
@@ -1885,7 +1885,7 @@ namespace eBag.Forms
 
                     // The same file path is reused for every question, so the path sent below
                     // always points to the latest capture.
-                    BitmapCompression.rebdqulity_pic(image, Configuration.SaveTmpPath + "\\题目.jpg", 40);
+                    BitmapCompression.SaveAsJpeg(image, Configuration.SaveTmpPath + "\\题目.jpg", 40);
 
                     AppEn.CurrentQuestionType = form.QuestionType;
                     WebSocketInstance.GetInstance()

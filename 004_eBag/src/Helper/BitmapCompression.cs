@@ -9,7 +9,7 @@ namespace eBag.Helper
         /// <summary>
         /// Saves an image as JPEG at the given quality (0-100)
         /// </summary>
-        public static void rebdqulity_pic(Image img, string path, long quality)
+        public static void SaveAsJpeg(Image img, string path, long quality)
         {
             ImageCodecInfo jpeg = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
             using (var parameters = new EncoderParameters(1))

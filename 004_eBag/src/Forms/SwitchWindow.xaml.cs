@@ -112,19 +112,19 @@ namespace eBag.Forms
                 // Containers exist only after layout, which is why drawing starts from Loaded.
                 var listBoxItem = (ListBoxItem)WindowsList.ItemContainerGenerator.ContainerFromItem(t);
                 ContentPresenter contentPresenter = FindVisualChild<ContentPresenter>(listBoxItem);
-                Rectangle producer = (Rectangle)contentPresenter.ContentTemplate.FindName("Thumbnail", contentPresenter);
+                Rectangle thumbnailRect = (Rectangle)contentPresenter.ContentTemplate.FindName("Thumbnail", contentPresenter);
                 // The offset is relative to this window, as in UpdateThumbnail.
-                Point drawOffset = producer.TransformToAncestor(this).Transform(new Point(0, 0));
+                Point drawOffset = thumbnailRect.TransformToAncestor(this).Transform(new Point(0, 0));
                 IntPtr thumb;
                 thumb = default(IntPtr);
-                var model = (t as IWindow).WindowHandle;
+                var windowHandle = (t as IWindow).WindowHandle;
 
-                var result = DWMApi.DwmRegisterThumbnail(new WindowInteropHelper(this).Handle, new IntPtr(model), out thumb);
+                var result = DWMApi.DwmRegisterThumbnail(new WindowInteropHelper(this).Handle, new IntPtr(windowHandle), out thumb);
                 // Zero means success; failed registrations are neither stored nor drawn.
                 if (result == 0)
                 {
                     _intPtrs.Add(thumb);
-                    UpdateThumb(thumb, new Rect(drawOffset.X * PrimaryScreen.Scale, drawOffset.Y * PrimaryScreen.Scale, producer.Width * PrimaryScreen.Scale, producer.Height * PrimaryScreen.Scale));
+                    UpdateThumb(thumb, new Rect(drawOffset.X * PrimaryScreen.Scale, drawOffset.Y * PrimaryScreen.Scale, thumbnailRect.Width * PrimaryScreen.Scale, thumbnailRect.Height * PrimaryScreen.Scale));
                 }
             }
         }
@@ -142,21 +142,21 @@ namespace eBag.Forms
                 var listBoxItem =
                     (ListBoxItem)WindowsList.ItemContainerGenerator.ContainerFromItem(t);
                 ContentPresenter contentPresenter = FindVisualChild<ContentPresenter>(listBoxItem);
-                Rectangle producer =
+                Rectangle thumbnailRect =
                     (Rectangle)contentPresenter.ContentTemplate.FindName("Thumbnail", contentPresenter);
-                Point drawOffset = producer.TransformToAncestor(this).Transform(new Point(0, 0));
+                Point drawOffset = thumbnailRect.TransformToAncestor(this).Transform(new Point(0, 0));
                 IntPtr thumb;
                 thumb = default(IntPtr);
-                var model = (t as IWindow).WindowHandle;
+                var windowHandle = (t as IWindow).WindowHandle;
 
-                var result = DWMApi.DwmRegisterThumbnail(new WindowInteropHelper(this).Handle, new IntPtr(model),
+                var result = DWMApi.DwmRegisterThumbnail(new WindowInteropHelper(this).Handle, new IntPtr(windowHandle),
                     out thumb);
                 if (result == 0)
                 {
                     _intPtrs.Add(thumb);
                     UpdateThumb(thumb,
                         new Rect(drawOffset.X*PrimaryScreen.Scale, drawOffset.Y*PrimaryScreen.Scale,
-                            producer.Width*PrimaryScreen.Scale, producer.Height*PrimaryScreen.Scale));
+                            thumbnailRect.Width*PrimaryScreen.Scale, thumbnailRect.Height*PrimaryScreen.Scale));
                 }
             }
         }

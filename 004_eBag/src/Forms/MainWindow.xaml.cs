@@ -1141,10 +1141,10 @@ namespace eBag.Forms
                 return;
             }
             // 判断红包是否可见
-            Visibility openOrQuestion = gridsnatchRedEnvelopes.Visibility;
+            Visibility visibilityBefore = gridsnatchRedEnvelopes.Visibility;
             // 先隐藏再显示
             HideExtendToolGrid();
-            if (openOrQuestion == Visibility.Visible)
+            if (visibilityBefore == Visibility.Visible)
             {
                 gridsnatchRedEnvelopes.Visibility = Visibility.Hidden;
             }
@@ -1321,10 +1321,10 @@ namespace eBag.Forms
                 return;
             }
             // 判断课堂结束展示框是否可见
-            Visibility openOrQuestion = endLessonGrid.Visibility;
+            Visibility visibilityBefore = endLessonGrid.Visibility;
             // 结束课堂框向上弹出
             HideExtendToolGrid();
-            if (openOrQuestion == Visibility.Visible)
+            if (visibilityBefore == Visibility.Visible)
             {
                 endLessonGrid.Visibility = Visibility.Hidden;
             }
@@ -1341,9 +1341,9 @@ namespace eBag.Forms
 
         private void MoreToolButton_Click(object sender, RoutedEventArgs e)
         {
-            Visibility openOrQuestion = moreTool.Visibility;
+            Visibility visibilityBefore = moreTool.Visibility;
             HideExtendToolGrid();
-            if (openOrQuestion == Visibility.Visible)
+            if (visibilityBefore == Visibility.Visible)
             {
                 moreTool.Visibility = Visibility.Hidden;
             }

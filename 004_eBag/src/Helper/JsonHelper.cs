@@ -291,12 +291,12 @@ namespace eBag.Helper
 		}
 
 		//雨课堂微课发送信息
-		public static string MakeSendWebLessonJson(string action, int type, string ProxyPort, int heartPort)
+		public static string MakeSendWebLessonJson(string action, int type, string teacherIP, int heartPort)
 		{
 			WebLessonInfo weblesson = new WebLessonInfo();
 			weblesson.action = action;
 			weblesson.type = type;
-			weblesson.teacherIP = ProxyPort;
+			weblesson.teacherIP = teacherIP;
 			weblesson.heartPort = heartPort;
 			return JsonConvert.SerializeObject(weblesson);
 		}

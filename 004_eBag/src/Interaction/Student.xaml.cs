@@ -73,9 +73,9 @@ namespace eBag.Interaction
             int nFirst = id.IndexOf('-');
             int nSecond = id.IndexOf('-', nFirst+1);
             int nThird = id.IndexOf('-', nSecond + 1);
-            string ttt= id.Substring(nThird+1);
+            string avatarName= id.Substring(nThird+1);
 
-            profilePhoto = "https://resource.example/user/avatar/" + ttt+".png";
+            profilePhoto = "https://resource.example/user/avatar/" + avatarName+".png";
 
             // The timestamp query changes every second and makes the image load again instead of
             // being served from cache.

@@ -141,7 +141,7 @@ namespace AutoUpdate
         /// <summary>
         /// 开启eBag进程
         /// </summary>
-        public static void StarteBagProgress()
+        public static void StarteBagProcess()
         {
             try
             {

@@ -18,7 +18,7 @@ namespace AutoUpdate
     /// </summary>
     public partial class MainWindow : Window
     {
-        private const string progressName = @"eBag";
+        private const string processName = @"eBag";
         private delegate void ShowStartUpdate(string url);
 
         private delegate void ShowUpdateFail();
@@ -234,7 +234,7 @@ namespace AutoUpdate
             var logStr = "true";
             fs.Write(logStr);
             fs.Close();
-            CommonUtils.StarteBagProgress();
+            CommonUtils.StarteBagProcess();
             this.Close();
         }
 

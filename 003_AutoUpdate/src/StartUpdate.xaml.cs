@@ -170,7 +170,7 @@ namespace AutoUpdate
         /// 开始启动待安装的安装包
         /// </summary>
         /// <param name="fileName">压缩包内的安装程序路径</param>
-        private void StartInstallProgress(string fileName)
+        private void StartInstallProcess(string fileName)
         {
             try
             {
@@ -283,7 +283,7 @@ namespace AutoUpdate
 
             if (AppEn.CurrentUpdateType == 0)
             {
-                StartInstallProgress(entryFileName);
+                StartInstallProcess(entryFileName);
             }
             else
             {

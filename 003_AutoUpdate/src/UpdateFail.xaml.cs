@@ -52,7 +52,7 @@ namespace AutoUpdate
             var content = "true";
             streamWriter.Write(content);
             streamWriter.Close();
-            CommonUtils.StarteBagProgress();
+            CommonUtils.StarteBagProcess();
             this.Close();
         }
     }

@@ -38,7 +38,7 @@ namespace AutoUpdate
 
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            CommonUtils.StarteBagProgress();
+            CommonUtils.StarteBagProcess();
             this.Close();
         }
 

@@ -356,7 +356,7 @@ namespace eBag.Forms
             Task.Run(() => { InitWebSocket(); });
             // 清空日志文件
             ClearLogFile();
-            StartSyncScreenTool.GetInstance().StartNginxProgress();
+            StartSyncScreenTool.GetInstance().StartNginxProcess();
             _currentLessonChoosed = ListToTextFile.ReadTextFileToList(Configuration.LessonChoosedFile);
             // 界面按钮初始化
             RegisteredEvent();
@@ -827,7 +827,7 @@ namespace eBag.Forms
         private void RestartWebSocket()
         {
             AppEn.Log("Restart service");
-            StartHelperProgress();
+            StartHelperProcess();
             InitWebSocket();
         }
 
@@ -877,7 +877,7 @@ namespace eBag.Forms
             }
         }
 
-        private void StartHelperProgress()
+        private void StartHelperProcess()
         {
             try
             {
@@ -3599,7 +3599,7 @@ namespace eBag.Forms
         }
         private void StartSyncStudentScreen()
         {
-            StartSyncScreenTool.GetInstance().StartNginxProgress();
+            StartSyncScreenTool.GetInstance().StartNginxProcess();
             Dispatcher.Invoke((() =>
             {
                 // Each student receives the stream from the nginx RTMP endpoint on this PC, at

@@ -19,7 +19,7 @@ namespace eBag.Forms
     /// </summary>
     public partial class StartWindow : Window
     {
-        private const string progressName = "eBag";
+        private const string processName = "eBag";
         private MainWindow _mainWindow;
         private delegate void StartMainWindow();
 
@@ -138,7 +138,7 @@ namespace eBag.Forms
                             _F_update = 1;
                             // The updater is started from this background thread; the main window
                             // is still requested afterwards.
-                            StartUpdateProgress();
+                            StartUpdateProcess();
                         }
                     }
                     break;
@@ -184,7 +184,7 @@ namespace eBag.Forms
             this.Close();
         }
 
-        private void StartUpdateProgress()
+        private void StartUpdateProcess()
         {
             try
             {

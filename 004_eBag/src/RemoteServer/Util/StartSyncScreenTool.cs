@@ -56,7 +56,7 @@ namespace eBag.RemoteServerWpf.Util
         /// <summary>
         /// 判断是否已经启动了
         /// </summary>
-        public void StartNginxProgress()
+        public void StartNginxProcess()
         {
             if (!Directory.Exists(eBagShare.Configuration.NginxPath))
             {

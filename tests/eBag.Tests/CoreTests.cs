@@ -235,5 +235,28 @@ namespace eBag.Tests
             Assert.Equal("s1,s2", (string)praise["studentId"]);
             Assert.Null(JsonHelper.PraiseStudent("1", ""));
         }
+
+        /// <summary>
+        /// Probes that sleep for the given milliseconds and then count themselves done
+        /// </summary>
+        private class Probes : eBag.NetworkDetection.ThreadFactory<int>
+        {
+            public int Done;
+
+            protected override void Process(int milliseconds)
+            {
+                Thread.Sleep(milliseconds);
+                Interlocked.Increment(ref Done);
+            }
+        }
+
+        [Fact]
+        public void ThreadFactory_ReturnsWhenEveryItemIsDone_NotWhenTheLastIndexedOneIs()
+        {
+            var probes = new Probes();
+            probes.Execute(new System.Collections.Generic.List<int> { 500, 0 });
+
+            Assert.Equal(2, probes.Done);
+        }
     }
 }

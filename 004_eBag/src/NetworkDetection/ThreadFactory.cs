@@ -7,7 +7,7 @@ namespace eBag.NetworkDetection
 {
     /// <summary>
     /// Runs Process for each item on tasks, keeping at most max_thread_number running at once, and
-    /// blocks the caller until the last-indexed item finishes.
+    /// blocks the caller until every item finishes.
     /// </summary>
     public abstract class ThreadFactory<T>
     {
@@ -50,6 +50,7 @@ namespace eBag.NetworkDetection
 
         public void Execute(IList<T> list)
         {
+            int finished = 0;
             for (int i = 0; i < list.Count; i++)
             {
 
@@ -76,9 +77,8 @@ namespace eBag.NetworkDetection
                         {
                             wait_sync.Set();
                         }
-                        // Signals on the item with the highest index, which is not always the
-                        // last to finish, so Execute can return while others still run.
-                        if (j + 1 == list.Count)
+                        // Signals when the last item to finish is done, whatever its index.
+                        if (Interlocked.Increment(ref finished) == list.Count)
                         {
                             wait_main.Set();
                         }

@@ -32,5 +32,16 @@ namespace eBag.Tests
             Assert.Equal(0, b.ClearBit(3));
             Assert.Equal(8 | 1, b.ReverseBit(0));
         }
+
+        [Fact]
+        public void TaggedAdd_PutsTheItemsInTheListAndUnderTheirTags()
+        {
+            var list = new List<string>();
+            list.Add("a", "tagged-add-vowel");
+            list.AddRange(new[] { "b", "c" }, "tagged-add-consonant");
+
+            Assert.Equal(new[] { "a", "b", "c" }, list);
+            Assert.Equal(new[] { "b", "c" }, list.FindByTags("tagged-add-consonant"));
+        }
     }
 }

@@ -12,10 +12,11 @@ namespace Eden.Share.Extensions
         private static readonly Dictionary<string, IList> _tags = new Dictionary<string, IList>();
 
         /// <summary>
-        /// Registers an item under each of the given tags
+        /// Adds an item to the list and registers it under each of the given tags
         /// </summary>
         public static void Add<T>(this List<T> items, T item, params string[] tags)
         {
+            items.Add(item);
             foreach (string tag in tags)
             {
                 if (_tags.ContainsKey(tag))
@@ -26,7 +27,7 @@ namespace Eden.Share.Extensions
         }
 
         /// <summary>
-        /// Registers every item of a collection under each of the given tags
+        /// Adds every item of a collection to the list and registers it under each of the given tags
         /// </summary>
         public static void AddRange<T>(this List<T> items, IEnumerable<T> collection, params string[] tags)
         {

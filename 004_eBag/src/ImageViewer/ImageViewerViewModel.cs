@@ -1070,8 +1070,9 @@ namespace eBag.ImageViewer
         {
             // Remote points are percentages of the canvas. For example, X = 50 on an 800 wide
             // canvas gives 400. x1 and y1 stay unrotated for tempInkStrokes, while x and y are
-            // mapped to the displayed angle. This depends on a page slot existing for
-            // _currentPage.
+            // mapped to the displayed angle. Points that come while no image is open have no
+            // page slot and are dropped.
+            if (_imageViewerWindow == null) return;
             double x1 = point.X * inkCanvasWidthInit[_currentPage] / 100;
             double y1 = point.Y * inkCanvasHeightInit[_currentPage] / 100;
             double x = x1;

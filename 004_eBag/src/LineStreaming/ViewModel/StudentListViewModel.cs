@@ -211,10 +211,16 @@ namespace eBag.LineStreaming.ViewModel
             OnPropertyChanged(nameof(StudentOfflineCount));
         }
 
+        /// <summary>
+        /// The list is replaced on the UI thread, which enumerates it through Students.
+        /// </summary>
         public void UpdateStudentList(IEnumerable<StudentDataViewModel> students)
         {
-            StudentDataViewModel.StudentDatas.Clear();
-            StudentDataViewModel.StudentDatas.AddRange(students);
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                StudentDataViewModel.StudentDatas.Clear();
+                StudentDataViewModel.StudentDatas.AddRange(students);
+            });
             OnPropertyChanged(nameof(Students));
             OnPropertyChanged(nameof(StudentOnlineCount));
             OnPropertyChanged(nameof(StudentOfflineCount));
@@ -425,10 +431,13 @@ namespace eBag.LineStreaming.ViewModel
 
                     OnPropertyChanged(nameof(ClassInfoVisibility));
 
-                    // The online id list is replaced after the student list, and Students is
-                    // raised only once both are current.
-                    _onlineIdList.Clear();
-                    _onlineIdList.AddRange(news.onlineStudentIdList);
+                    // The online id list is replaced after the student list, on the UI thread
+                    // like it, and Students is raised only once both are current.
+                    Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        _onlineIdList.Clear();
+                        _onlineIdList.AddRange(news.onlineStudentIdList);
+                    });
 
                     OnPropertyChanged(nameof(Students));
 

@@ -221,8 +221,8 @@ namespace eBag.Forms
         /// </summary>
         void _studentInfoWindow_Closed(object sender, EventArgs e)
         {
-            CloseWindow();
             _studentInfoWindow = null;
+            CloseWindow();
         }
         private void BtnCancel_Click(object sender, EventArgs e)
         {

@@ -306,8 +306,8 @@ namespace eBag.Answer
 			Application.Current.Dispatcher.Invoke(delegate
 			{
 				// When live mode is off, the online lookup uses Find, which returns null for an
-				// unknown userId.
-				bool flag = AppEn.LiveOpen || (MainWindow.GetInstance().IsSyncScreenStart && AppEn.IsInternetStatus != -1 && StudentDataViewModel.StudentDatas.Find((StudentDataViewModel p) => p.userId == userId).IsOnlineInternet);
+				// unknown userId, who then counts as offline.
+				bool flag = AppEn.LiveOpen || (MainWindow.GetInstance().IsSyncScreenStart && AppEn.IsInternetStatus != -1 && StudentDataViewModel.StudentDatas.Find((StudentDataViewModel p) => p.userId == userId)?.IsOnlineInternet == true);
 				_students.Add(new AnswerStudentInfo
 				{
 					Name = name,

@@ -82,9 +82,8 @@ namespace eBag.Forms
             item.SetInfo(name, nickName, id);
             item.isChecked = true;
             // With live mode open every student counts as reachable by voice; otherwise the
-            // student must be found in StudentDatas by id, and Find returns null when absent,
-            // which would throw here.
-            item.isInternet = AppEn.LiveOpen ? true : (MainWindow.GetInstance().IsSyncScreenStart && AppEn.IsInternetStatus != -1 && LineStreaming.ViewModel.StudentDataViewModel.StudentDatas.Find(p => p.userId == id).IsOnlineInternet);
+            // student must be found in StudentDatas by id, and one that is absent is not.
+            item.isInternet = AppEn.LiveOpen ? true : (MainWindow.GetInstance().IsSyncScreenStart && AppEn.IsInternetStatus != -1 && LineStreaming.ViewModel.StudentDataViewModel.StudentDatas.Find(p => p.userId == id)?.IsOnlineInternet == true);
 
             // A new answer starts selected, matching isChecked above and the checked state drawn
             // by updateMinimizedProfilePhotos.

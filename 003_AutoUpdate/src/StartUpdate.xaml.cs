@@ -123,31 +123,34 @@ namespace AutoUpdate
                         return;
                     }
 
-                    var httpRes = System.Net.WebRequest.Create(url).GetResponse() as HttpWebResponse;
-                    var stream_net = httpRes.GetResponseStream();
-                    var stream_file = new System.IO.FileStream(getSavePath(), FileMode.Create);
-
-                    var buffer = new byte[1048576];
-                    var len = stream_net.Read(buffer, 0, buffer.Length);
-
-                    long current = 0;
-                    int percent_current = 0;
-                    while (len > 0)
+                    // A failed attempt releases the response and the file too, so a retry can
+                    // write the file again.
+                    using (var httpRes = System.Net.WebRequest.Create(url).GetResponse() as HttpWebResponse)
+                    using (var stream_net = httpRes.GetResponseStream())
+                    using (var stream_file = new System.IO.FileStream(getSavePath(), FileMode.Create))
                     {
-                        current += len;
-                        int tmp_percent = (int)(current * 100 / totalLength);
-                        if (percent_current != tmp_percent)
-                        {
-                            //父线程更新UI
-                            m_SyncContext.Post(new System.Threading.SendOrPostCallback(SetPercentPost), tmp_percent);
-                            percent_current = tmp_percent;
-                        }
+                        var buffer = new byte[1048576];
+                        var len = stream_net.Read(buffer, 0, buffer.Length);
 
-                        stream_file.Write(buffer, 0, len);
-                        len = stream_net.Read(buffer, 0, buffer.Length);
+                        long current = 0;
+                        int percent_current = 0;
+                        while (len > 0)
+                        {
+                            current += len;
+                            int tmp_percent = (int)(current * 100 / totalLength);
+                            if (percent_current != tmp_percent)
+                            {
+                                //父线程更新UI
+                                m_SyncContext.Post(new System.Threading.SendOrPostCallback(SetPercentPost), tmp_percent);
+                                percent_current = tmp_percent;
+                            }
+
+                            stream_file.Write(buffer, 0, len);
+                            len = stream_net.Read(buffer, 0, buffer.Length);
+                        }
+                        stream_file.Close();
+                        stream_net.Close();
                     }
-                    stream_file.Close();
-                    stream_net.Close();
                     if (AppEn.CurrentUpdateType == 1)
                     {
                         UnZip(_updateZipPath, Configuration.StartupPath);
@@ -160,7 +163,11 @@ namespace AutoUpdate
                 catch (Exception e)
                 {
                     AppEn.Log(e);
-                    this.Dispatcher.Invoke(new ShowUpdateFail(DoShowSyncUpdateFailView));
+                    // Only the last of the three attempts shows the failure, which closes this window.
+                    if (_repeat >= 3)
+                    {
+                        this.Dispatcher.Invoke(new ShowUpdateFail(DoShowSyncUpdateFailView));
+                    }
                     continue;
                 }
                 break;

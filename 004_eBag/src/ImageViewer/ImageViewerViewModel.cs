@@ -63,9 +63,9 @@ namespace eBag.ImageViewer
         private readonly List<StrokeCollection> myStrokes=new List<StrokeCollection>();
         private int _currentPage;
         /// <summary>
-        /// Page shown before the last ChangeToPage. Strokes, rotation and pen colour are saved back
-        /// into this index before the next page loads, so it must be updated after every page
-        /// switch.
+        /// Page last shown in single view, whose strokes tempInkStrokes holds. Strokes, rotation and
+        /// pen colour are saved back into this index before the next page loads, so it must be
+        /// updated after every single-view page switch; the grid layouts leave it.
         /// </summary>
         private int prePage;
         private double _penWidth = 4.0;
@@ -482,7 +482,7 @@ namespace eBag.ImageViewer
                             }
 
                             tempInkStrokes = myStrokes[_currentPage];
-
+                            prePage = _currentPage;
                         }
                         break;
                     case ShowingState.Showing2Picture:
@@ -639,9 +639,6 @@ namespace eBag.ImageViewer
                 }
 
                 FlushState();
-                // Runs even when the single-view file was missing, in which case _currentPage is
-                // unchanged and this has no effect.
-                prePage = _currentPage;
             }
         }
 

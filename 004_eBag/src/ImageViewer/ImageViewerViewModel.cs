@@ -397,6 +397,9 @@ namespace eBag.ImageViewer
                 return;
             }
 
+            // The moves below shift the page whose strokes tempInkStrokes holds, so prePage follows
+            // its path; if that path is opened again, its strokes go with its old slot.
+            var prePath = prePage < _imagePaths.Count ? _imagePaths[prePage] : null;
             //反向操作，替换已有的图片，否则新建
             foreach (var p in paths)
             {
@@ -424,6 +427,8 @@ namespace eBag.ImageViewer
                 rotateAngelList.Add(0);
                 penColorList.Add(_penColor);
             }
+            prePage = Math.Max(0, _imagePaths.IndexOf(prePath));
+            tempInkStrokes = myStrokes[prePage];
             MultiPath.Clear();
             MultiPath.AddRange(paths);
             if (paths.Count <= 2)

@@ -488,6 +488,9 @@ namespace eBag.ImageViewer
 
                             tempInkStrokes = myStrokes[_currentPage];
                             prePage = _currentPage;
+                            // An image of the same size raises no SizeChanged, so the shown strokes
+                            // are rebuilt for the new page here.
+                            InkStrokesRotateChange();
                         }
                         break;
                     case ShowingState.Showing2Picture:

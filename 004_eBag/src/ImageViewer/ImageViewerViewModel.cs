@@ -192,8 +192,8 @@ namespace eBag.ImageViewer
 
 
         /// <summary>
-        /// Paths given to the latest multi-image open. The 2 and 4 layouts take their images from
-        /// this list, while the 9 layout takes them from _imagePaths.
+        /// Paths given to the latest multi-image open. The 2 layout takes its images from this
+        /// list, while the 4 and 9 layouts take them from _imagePaths.
         /// </summary>
         private List<string> MultiPath = new List<string>();
 
@@ -437,6 +437,8 @@ namespace eBag.ImageViewer
             }
             else if (paths.Count <= 6)
             {
+                // The 4-grid opens on the block that holds the first of the opened images.
+                _currentPage = _imagePaths.Count - paths.Count;
                 ChangeShowingState(ShowingState.Showing4Picture);
             }
             else
@@ -450,8 +452,8 @@ namespace eBag.ImageViewer
 
         /// <summary>
         /// Indexes outside 0 to Count-1 are ignored. In single view a missing file leaves the
-        /// current page unchanged. In the grid layouts rotation is reset to 0. The 9 layout snaps
-        /// _currentPage to the start of its block of nine.
+        /// current page unchanged. In the grid layouts rotation is reset to 0. The 4 and 9 layouts
+        /// snap _currentPage to the start of their block of four or nine.
         /// </summary>
         private void ChangeToPage(int i)
         {
@@ -514,39 +516,38 @@ namespace eBag.ImageViewer
                         RotateAngel = 0;
                         break;
                     case ShowingState.Showing4Picture:
-                        // Always 0, so the 4-grid always shows the first four entries of MultiPath
-                        // whatever page is requested.
-                        int index = 0;
+                        // Rounds down to the start of a block of four pages, like the 9 layout.
+                        int index = i - i % 4;
 
-                        if (index < MultiPath.Count)
+                        if (index < _imagePaths.Count)
                         {
-                            ChangeBitmapResource(ref _showingBackGroundImage1, MultiPath[index]);
+                            ChangeBitmapResource(ref _showingBackGroundImage1, _imagePaths[index]);
                         }
                         else
                         {
                             ChangeBitmapResource(ref _showingBackGroundImage1, null);
                         }
-                        if (index + 1 < MultiPath.Count)
+                        if (index + 1 < _imagePaths.Count)
                         {
-                            ChangeBitmapResource(ref _showingBackGroundImage2, MultiPath[index + 1]);
+                            ChangeBitmapResource(ref _showingBackGroundImage2, _imagePaths[index + 1]);
                         }
                         else
                         {
                             ChangeBitmapResource(ref _showingBackGroundImage2, null);
 
                         }
-                        if (index + 2 < MultiPath.Count)
+                        if (index + 2 < _imagePaths.Count)
                         {
-                            ChangeBitmapResource(ref _showingBackGroundImage3, MultiPath[index + 2]);
+                            ChangeBitmapResource(ref _showingBackGroundImage3, _imagePaths[index + 2]);
                         }
                         else
                         {
                             ChangeBitmapResource(ref _showingBackGroundImage3, null);
 
                         }
-                        if (index + 3 < MultiPath.Count)
+                        if (index + 3 < _imagePaths.Count)
                         {
-                            ChangeBitmapResource(ref _showingBackGroundImage4, MultiPath[index + 3]);
+                            ChangeBitmapResource(ref _showingBackGroundImage4, _imagePaths[index + 3]);
                         }
                         else
                         {
@@ -554,6 +555,7 @@ namespace eBag.ImageViewer
 
                         }
 
+                        _currentPage = index;
                         RotateAngel = 0;
                         break;
                     case ShowingState.Showing9Picture:

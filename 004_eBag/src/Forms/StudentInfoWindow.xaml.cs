@@ -89,7 +89,8 @@ namespace eBag.Forms
             // by updateMinimizedProfilePhotos.
             _selectedStudentIds.Add(item.StudentId);
 
-            CheckBoxAllSelected.IsChecked = true;
+            // As for a click, select-all is checked only while every answered student is selected.
+            CheckBoxAllSelected.IsChecked = _selectedStudentIds.Count == _answeredCount;
 
             updateMinimizedProfilePhotos();
         }
@@ -257,20 +258,22 @@ namespace eBag.Forms
         }
 
         /// <summary>
-        /// Rewrites the compact bar from the first _answeredCount slots and marks each as selected;
-        /// zero answers leaves it unchanged, and per-name toggles made earlier are overwritten
-        /// visually.
+        /// Rewrites the compact bar from the first _answeredCount slots and marks each as its
+        /// student is selected or not; zero answers leaves it unchanged.
         /// </summary>
         public void updateMinimizedProfilePhotos()
         {
+            if (_answeredCount >= 1) student1Select = _selectedStudentIds.Contains((StudentContainer.Items[0] as StudentAnswer).StudentId);
+            if (_answeredCount >= 2) student2Select = _selectedStudentIds.Contains((StudentContainer.Items[1] as StudentAnswer).StudentId);
+            if (_answeredCount >= 3) student3Select = _selectedStudentIds.Contains((StudentContainer.Items[2] as StudentAnswer).StudentId);
             if (_answeredCount == 1)
             {
                 studentName1.Text = (StudentContainer.Items[0] as StudentAnswer).studentName.Text;
                 studentName1.Visibility = Visibility.Visible;
                 student1Check.Visibility = Visibility.Visible;
                 student1Image.Visibility = ((StudentContainer.Items[0] as StudentAnswer).isInternet) ? Visibility.Visible : Visibility.Hidden;
-                student1Check.Background = MultipleChecked;
-                studentName1.Foreground = answerSelectBrush;
+                student1Check.Background = student1Select ? MultipleChecked : MultipleUnChecked;
+                studentName1.Foreground = student1Select ? answerSelectBrush : answerBrush;
             }
             else if (_answeredCount == 2)
             {
@@ -284,11 +287,11 @@ namespace eBag.Forms
                 student1Image.Visibility = ((StudentContainer.Items[0] as StudentAnswer).isInternet) ? Visibility.Visible : Visibility.Hidden;
                 student2Image.Visibility = ((StudentContainer.Items[1] as StudentAnswer).isInternet) ? Visibility.Visible : Visibility.Hidden;
 
-                studentName1.Foreground = answerSelectBrush;
-                studentName2.Foreground = answerSelectBrush;
+                studentName1.Foreground = student1Select ? answerSelectBrush : answerBrush;
+                studentName2.Foreground = student2Select ? answerSelectBrush : answerBrush;
 
-                student1Check.Background = MultipleChecked;
-                student2Check.Background = MultipleChecked;
+                student1Check.Background = student1Select ? MultipleChecked : MultipleUnChecked;
+                student2Check.Background = student2Select ? MultipleChecked : MultipleUnChecked;
             }
             else if (_answeredCount == 3)
             {
@@ -309,12 +312,12 @@ namespace eBag.Forms
                 student3Image.Visibility = ((StudentContainer.Items[2] as StudentAnswer).isInternet) ? Visibility.Visible : Visibility.Hidden;
 
 
-                studentName1.Foreground = answerSelectBrush;
-                studentName2.Foreground = answerSelectBrush;
-                studentName3.Foreground = answerSelectBrush;
-                student1Check.Background = MultipleChecked;
-                student2Check.Background = MultipleChecked;
-                student3Check.Background = MultipleChecked;
+                studentName1.Foreground = student1Select ? answerSelectBrush : answerBrush;
+                studentName2.Foreground = student2Select ? answerSelectBrush : answerBrush;
+                studentName3.Foreground = student3Select ? answerSelectBrush : answerBrush;
+                student1Check.Background = student1Select ? MultipleChecked : MultipleUnChecked;
+                student2Check.Background = student2Select ? MultipleChecked : MultipleUnChecked;
+                student3Check.Background = student3Select ? MultipleChecked : MultipleUnChecked;
             }
 
         }
@@ -368,8 +371,8 @@ namespace eBag.Forms
         }
 
         /// <summary>
-        /// These flags start true to agree with new answers being selected; they are only kept in
-        /// step with the list by the compact bar handlers.
+        /// These flags start true to agree with new answers being selected; the compact bar handlers
+        /// and updateMinimizedProfilePhotos keep them in step with the list.
         /// </summary>
         private bool student1Select = true;
         private bool student2Select = true;
